@@ -311,6 +311,10 @@ public class BowlerScript : MonoBehaviour
 
     public void runCycle()
     {
+        if (!animation_Parent.isPlaying)
+        {
+            setCurrentStateTo(BOWLER_STATES.THROWBALL);
+        }
     }
 
     IEnumerator waitToThrowBall(float sec)

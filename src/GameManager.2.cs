@@ -127,7 +127,7 @@ public partial class GameManager : MonoBehaviour
         // Free coins is offered only when a video is ready and ads are enabled. FreeCoinsTap marks
         // that the coming video reward belongs to this button.
         if (IsVideoAvailable && gui.Button(430, 10, 261, 61, IMAGE_TYPE.BTN_FREE_COINS_NORMAL, IMAGE_TYPE.BTN_FREE_COINS_ACTIVE,false) && !video_popup_success
-            && m_CurrentAdtype != AdType.NOADS)
+            && m_CurrentAdtype != AdType.NONE)
         {
 
             FreeCoinsTap = true;

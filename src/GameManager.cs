@@ -1,10 +1,117 @@
 using UnityEngine;
 using RGD;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using GooglePlayGames;
 
 public partial class GameManager : MonoBehaviour
 {
 
 	#region variables
+
+	public static GameManager SharedInstance;
+	// The ad provider is a build setting; the start sets it from its --ads option.
+	public static AdType m_CurrentAdtype = AdType.VMAX;
+	public bool m_CarrierBuild = false;
+	public bool ResetDataBase = false;
+
+	public bool isLoading;
+	public bool isbackkey;
+	public bool stopAllCoroutine;
+	bool isGameDataSet;
+	bool isSplashShown;
+
+	// Game data filled by setGameData.
+	public List<string> TEAMS = new List<string>();
+	public Dictionary<string, string> Team = new Dictionary<string, string>();
+	public Dictionary<string, string> BatsMan_Type = new Dictionary<string, string>();
+	public Dictionary<string, string> Run_Rate = new Dictionary<string, string>();
+	public Dictionary<string, string> Bowler_Type = new Dictionary<string, string>();
+	public Dictionary<string, string> Bowler_Bowling_Type = new Dictionary<string, string>();
+	public Dictionary<string, string> Bowler_Average = new Dictionary<string, string>();
+	public Dictionary<string, string> Matches = new Dictionary<string, string>();
+	public List<string> Group_A = new List<string>();
+	public List<string> Group_B = new List<string>();
+	public List<string> GROUND = new List<string>();
+
+	// Inspector values.
+	public string[] Ground_indian = { "Brit Oval", "Edgbaston", "Swalec" };
+	public string[] Difficulty = { "Easy", "Medium", "Hard" };
+	public int[] overs = { 3, 5, 10, 20 };
+	public int[] OversLimit = { 1, 1, 2, 4 };
+	public int OverLimit;
+	public string[] Teams_lowerCase = { "gujarat lions", "pune team", "delhi team", "panjab xi team", "kolkata riders", "mumbai team", "bangalore team", "hyderabad team" };
+	public string[] AchievementIcons = {
+		"RAISE TO BAT#50 runs in 10 balls", "QUICK HITTER#50 runs in 20 balls", "RUN MACHINE#100 runs in 40 balls",
+		"MASTER BLASTER#100 runs in 25 balls", "LITTLE MASTER#500 runs", "BLADE MASTER#2000 runs", "GOD OF CRICKET#master of all",
+		"BOUNDARY BLASTER#3 fours in an over", "SERIAL HITTER#6 fours in an over", "POWER HITTER#3 sixes in an over",
+		"THUNDER BLADE#6 sixes in an over", "BALL BLASTER#20 runs in an over", "GOLDEN OVER BAT#30 runs in an over",
+		"RAISE TO BALL#a maiden over", "GOLDEN OVER BALL#a maiden hat-trick over", "THE BOWL NATOR#2 maidens in a row",
+		"DOT KING#3 maidens in a row", "THE DESOLATOR#3 wickets in an over", "THE WRECKING BALL#4 wickets in an over",
+		"BATSMEN DILEMMA#a hat-trick", "BATSMEN NIGHTMARE#4 in 4 balls", "MASTER OF THE BALL#70 tournament wickets",
+		"WICKET SLAYER#100 wickets", "WICKET MASTER#200 wickets", "THE GOLDEN HAND#500 wickets", "NUKER#all out for 10 to 20" };
+	public string[] AchievementIconsDetail = {
+		"Score 50 runs within 10 balls", "Score 50 runs within 20 balls", "Score 100 runs within 40 balls",
+		"Score 100 runs within 25 balls", "Score 500 runs in an innings", "Score 2000 runs in an innings",
+		"Unlock the four batting records", "Hit 3 fours in an over", "Hit 6 fours in an over", "Hit 3 sixes in an over",
+		"Hit 6 sixes in an over", "Score 20 runs in an over", "Score 30 runs in an over",
+		"Bowl a maiden over", "Bowl a maiden over with a hat-trick", "Bowl 2 maiden overs in a row",
+		"Bowl 3 maiden overs in a row", "Take 3 wickets in an over", "Take 4 wickets in an over", "Take a hat-trick",
+		"Take 4 wickets in 4 balls", "Take 70 wickets in tournaments", "Take 100 wickets", "Take 200 wickets",
+		"Take 500 wickets", "Bowl the opponent out for 10 to 20 runs" };
+	// PlayerPrefs keys of the STORE items, in STORE order.
+	public string[] StoreProducts = { "SPRING BAT", "VAMPIRE BATSMAN", "BAT MAD UMPIRE", "JUMP TO SEMIFINAL", "SPEED BALL", "FIRE BALL", "BALL MAD UMPIRE" };
+	public int[] StorePrices = { 500, 1000, 1500, 3000, 500, 1000, 1500 };
+	public int[] Astrix = { 0, 0, 0, 0, 0, 0, 0, 0 };
+	public int[,] GroupTable = new int[4, 4];
+	public Rect touchZone;
+
+	// Match and selection state.
+	public int playerTeamIndex, opponentTeamIndex = 1, GroundIndex, OverIndex, DifficultyIndex;
+	public List<Player_Details> PlayerTeam = new List<Player_Details>();
+	public List<Player_Details> OpponentTeam = new List<Player_Details>();
+	public int BatsManIndex, RunnerIndex = 1, BowlerIndex;
+	public bool selectBatsman = true, selectBowler = true, selectOpener = true;
+	public ArrayList Player_Available;
+	public float y = 150, y1 = 67;
+	public float BatsMan_Selected_plate_y, Runner_Selected_plate_y, Bowler_Selected_plate_y;
+	public float Country_Name_Diff = 325;
+	public bool OverChange;
+	public bool isPlayingTournament, isMatchDraw, isPlayerTeamWin, isPlayerBatting, isBattingOnly, isBowlingOnly, isBattingBowling;
+	public int CurrentMatchRuns, TargetRuns, WicketCount, CurrentCoinsEarned;
+	public Player_Details[] TempBattingTeam, TempBowlingTeam;
+	public List<Player_Details> playerSortedBattingTeamList, playerSortedBowlingTeamList;
+	public bool battingScoreBoard = true, Help_batting_Tab = true, Achievement_Batting_Tab = true, Store_Batting_Tab = true;
+	public bool m_MatchResultEvent;
+	public bool showpowerups;
+
+	// Tournament.
+	public int TournamentplayerTeamIndex, TournamentOppenentTeamIndex, TourGroundIndex, playerTeamGroupIndex, playerTournamentRoundIndex, playerTournamentWinCount;
+	public bool isPlayerInGroupA, Tournament_PopUp_Flag, TournamentLoseFlag;
+
+	// Coins, daily bonus, spin-to-win, ads and colours.
+	public int TotalCoinsEarned;
+	public ToggleAction[] buttonList;
+	public ToggleAction toggleBtn;
+	public int[] DeductCoins = { 100, 200, 300, 400, 500, 600 };
+	public int[] ballCount = { 6, 12, 18, 24, 30, 36 };
+	public int[] rewardList = { 1, 2, 3, 4, 5, 6 };
+	public int purchasedBalls, currentIndex;
+	public bool isAllowContinue, isgatchGame;
+	public string[] Days = { "DAY 1", "DAY 2", "DAY 3", "DAY 4", "DAY 5", "DAY 6", "DAY 7" };
+	public int[] DailyCoins = { 100, 200, 300, 400, 500, 750, 1000 };
+	public bool isBonusAvailable;
+	public double timerValue = 86400;
+	public DateTime unbiasedTimerEndTimestamp;
+	public bool video_popup_success, FreeCoinsTap, IsVideoAvailable;
+	public bool store_popup_success, store_popup_Not_Succesfull, store_popup_insufficient_coins;
+	public STORE store_selected_item;
+	public Color myDefaultColor = Color.white, myCountryTextColor = Color.yellow, mySpinToWinColor = Color.yellow, NewMenuCoinColor = Color.white;
+	public int numRows = 13;
+	public Vector2 scrollPosition, windowMargin, listMargin, rowSize = new Vector2(0, 82);
+
+	float CountryNameDiff { get { return Country_Name_Diff; } }
 
 	/// <summary>
 	/// This adds fixed keys with Add, so it must run only once per instance. A second call would
@@ -308,7 +415,458 @@ void Loading()
     }
 	#endregion PRIVATE_METHODS
 
+	#region LIFECYCLE
+	void Awake()
+	{
+		// One GameManager lives through every scene; the copy in a reloaded menu scene goes.
+		if (SharedInstance != null && SharedInstance != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
+		SharedInstance = this;
+		DontDestroyOnLoad(gameObject);
+		if (!isGameDataSet)
+		{
+			isGameDataSet = true;
+			setGameData();
+			RegisterGameStates();
+			GameStates.RegisterStates(GAME_STATE.SPLASH_SCREEN, new CurrentState(SplashScreen));
+			GameStates.RegisterStates(GAME_STATE.VS_SCREEN, new CurrentState(VsScreen));
+			GameStates.RegisterStates(GAME_STATE.FEILDING_SCREEN, new CurrentState(VsScreen));
+			GameStates.SetCurrent_State_TO(GAME_STATE.SOUND_ONOFF);
+		}
+	}
+
+	void Start()
+	{
+		// Starts the ad provider that the build names.
+		switch (m_CurrentAdtype)
+		{
+		case AdType.ADMOB:
+			AdmobManager.Init(AdmobManager.CarrierType.GOOGLE_PLAY_STORE);
+			break;
+		case AdType.ADMOFI:
+			gameObject.AddComponent<AdmofiManager>().Init();
+			break;
+		case AdType.VMAX:
+			gameObject.AddComponent<VMaxManager>();
+			break;
+		}
+	}
+
+	void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape))
+		{
+			isbackkey = true;
+			gui.isBackKeyPressed = true;
+		}
+	}
+
+	void OnGUI()
+	{
+		gui.setGUIScale();
+		if (isLoading)
+		{
+			Loading();
+		}
+		else
+		{
+			GameStates.UpdateState();
+		}
+		if (showpowerups)
+		{
+			ShowPowerUpPanel();
+		}
+	}
+
+	/// <summary>
+	/// The splash shows its art, then the daily bonus when one is due, else the main menu.
+	/// </summary>
+	void SplashScreen()
+	{
+		gui.DrawTexture(0, 0, 960, 640, IMAGE_TYPE.SPLASH);
+		if (!isSplashShown)
+		{
+			isSplashShown = true;
+			setGameStateAfter(isDailyBonusDue() ? GAME_STATE.DAILY_BONUS : GAME_STATE.MAIN_MENU, 2f);
+		}
+	}
+
+	/// <summary>
+	/// When no next-bonus time is saved yet, or it has passed, the bonus day moves on by one.
+	/// </summary>
+	bool isDailyBonusDue()
+	{
+		string saved = PlayerPrefs.GetString("unbiasedTimer");
+		if (saved != "" && DateTime.FromBinary(long.Parse(saved)) > UnbiasedTime.Instance.Now())
+			return false;
+		PlayerPrefs.SetInt("TempCurrentDate", PlayerPrefs.GetInt("TempCurrentDate") + 1);
+		return true;
+	}
+
+	void WriteTimestamp(string key, DateTime time)
+	{
+		PlayerPrefs.SetString(key, time.ToBinary().ToString());
+	}
+
+	public void updateTotalcoinsEarned(int coins)
+	{
+		TotalCoinsEarned = PlayerPrefs.GetInt("TotalCoinsEarned") + coins;
+		PlayerPrefs.SetInt("TotalCoinsEarned", TotalCoinsEarned);
+	}
+
+	/// <summary>
+	/// VS_SCREEN and FEILDING_SCREEN have no screen of their own: the match goes straight on.
+	/// </summary>
+	void VsScreen()
+	{
+		GameStates.SetCurrent_State_TO(GAME_STATE.INGAME);
+	}
+
+	public void setGameStateAfter(GAME_STATE state, float seconds)
+	{
+		stopAllCoroutine = false;
+		StartCoroutine("StateDelay", new object[] { state, seconds });
+	}
+
+	/// <summary>
+	/// Switches the screen after the delay, and moves the match on as the screen's Continue
+	/// button would.
+	/// </summary>
+	IEnumerator StateDelay(object[] args)
+	{
+		yield return new WaitForSeconds((float)args[1]);
+		if (stopAllCoroutine)
+			yield break;
+		GAME_STATE from = GameStates.currentState;
+		GameStates.SetCurrent_State_TO((GAME_STATE)args[0]);
+		moveMatchOn(from);
+	}
+
+	/// <summary>
+	/// What the Continue button of a selection screen does to the match: the opening pair walks
+	/// in, or the next ball is set up.
+	/// </summary>
+	void moveMatchOn(GAME_STATE from)
+	{
+		if (from == GAME_STATE.START_BATSMAN_SELECT_SCREEN)
+		{
+			selectBatsman = true;
+			InGamecontroller.SharedInstance.setCurrentInGameStateTo(INGAME_STATES.BATSMAN_ENTERING_GROUND);
+		}
+		else if (from == GAME_STATE.BOWLER_SELECT_SCREEN || from == GAME_STATE.BATSMAN_SELECT_SCREEN)
+		{
+			if (from == GAME_STATE.BOWLER_SELECT_SCREEN)
+				selectBowler = true;
+			else
+				selectBatsman = true;
+			InGamecontroller.SharedInstance.setCurrentInGameStateTo(INGAME_STATES.SHOW_PITCH);
+		}
+	}
+
+	/// <summary>
+	/// The 11 players of a team, from the '#'-separated entries that setGameData fills.
+	/// </summary>
+	public List<Player_Details> GetTeamInfo(int teamIndex)
+	{
+		string team = TEAMS[teamIndex];
+		string[] names = Team[team].Split('#');
+		string[] hands = BatsMan_Type[team].Split('#');
+		string[] bowling = Bowler_Bowling_Type[team].Split('#');
+		List<Player_Details> players = new List<Player_Details>();
+		for (int i = 0; i < names.Length; i++)
+		{
+			Player_Details player = new Player_Details();
+			player.PlayerId = i;
+			player.Name = names[i];
+			player.BatsmanTypeLabel = hands[i];
+			player.batsManType = hands[i] == "LH" ? BATSMAN_TYPE.LH_BATSMAN : BATSMAN_TYPE.RH_BATSMAN;
+			player.BowlerBowlingTypeLabel = bowling[i];
+			switch (bowling[i])
+			{
+			case "Spin": player.BowlerBowlingType = BOWLER_TYPE.SPIN_BOWLER; break;
+			case "Medium Fast": player.BowlerBowlingType = BOWLER_TYPE.MEDIUM_FAST_BOWLER; break;
+			case "Fast": player.BowlerBowlingType = BOWLER_TYPE.FAST_BOWLER; break;
+			default: player.BowlerBowlingType = BOWLER_TYPE.NONE; break;
+			}
+			players.Add(player);
+		}
+		return players;
+	}
+	#endregion LIFECYCLE
+
+	#region STORE_AND_POPUPS
+	/// <summary>
+	/// Power-ups for coins: the batting tab holds the batting items and the jump to the
+	/// semi-final, the bowling tab the bowling items. Buy asks to confirm.
+	/// </summary>
+	void store()
+	{
+		gui.DrawTexture(0, 0, 960, 640, Store_Batting_Tab ? IMAGE_TYPE.TEX_STORE_COMMON_BG_BATTING : IMAGE_TYPE.TEX_STORE_COMMON_BG_BOWLING);
+		gui.DrawTexture(0, 10, 304, 57, IMAGE_TYPE.TEX_STORE_TEXT);
+		gui.DrawTexture(713, 10, 247, 61, IMAGE_TYPE.TEX_STORE_COINS_HUD);
+		gui.Label(788, -2, 225, 75, "" + PlayerPrefs.GetInt("TotalCoinsEarned"), 34, Color.white, TextAnchor.MiddleLeft);
+
+		if (gui.Button(200, 90, 180, 60, Store_Batting_Tab ? IMAGE_TYPE.BTN_STORE_BATTING_ACTIVE : IMAGE_TYPE.BTN_STORE_BATTING_NORMAL, IMAGE_TYPE.BTN_STORE_BATTING_ACTIVE))
+			Store_Batting_Tab = true;
+		if (gui.Button(400, 90, 180, 60, Store_Batting_Tab ? IMAGE_TYPE.BTN_STORE_BOWLING_NORMAL : IMAGE_TYPE.BTN_STORE_BOWLING_ACTIVE, IMAGE_TYPE.BTN_STORE_BOWLING_ACTIVE))
+			Store_Batting_Tab = false;
+
+		STORE[] items = Store_Batting_Tab
+			? new STORE[] { STORE.SPRING_BAT, STORE.VAMPIRE_BATSMAN, STORE.BAT_MAD_UMPIRE, STORE.JUMP_TO_SEMIFINAL }
+			: new STORE[] { STORE.SPEED_BALL, STORE.FIRE_BALL, STORE.BALL_MAD_UMPIRE };
+		for (int i = 0; i < items.Length; i++)
+		{
+			int id = (int)items[i];
+			float rowY = 170 + i * 90;
+			gui.DrawTexture(100, rowY, 760, 80, IMAGE_TYPE.NEW_TEX_STORE_COMMON_STRIP);
+			gui.DrawTexture(115, rowY + 12, 55, 55, (IMAGE_TYPE)(137 + id * 2));
+			gui.Label(190, rowY, 330, 80, StoreProducts[id] + "  x" + PlayerPrefs.GetInt(StoreProducts[id]), 28, myDefaultColor, TextAnchor.MiddleLeft);
+			gui.Label(530, rowY, 160, 80, StorePrices[id] + " COINS", 26, myDefaultColor, TextAnchor.MiddleCenter);
+			if (!store_popup_insufficient_coins && gui.Button(720, rowY + 12, 120, 55, IMAGE_TYPE.NEW_BTN_BUY_NORMAL, IMAGE_TYPE.NEW_BTN_BUY_ACTIVE))
+			{
+				store_selected_item = items[i];
+				if (PlayerPrefs.GetInt("TotalCoinsEarned") < StorePrices[id])
+					store_popup_insufficient_coins = true;
+				else
+					GameStates.SetCurrent_State_TO(GAME_STATE.POPUP_CONFIRMATION);
+			}
+		}
+
+		if (store_popup_insufficient_coins)
+		{
+			gui.DrawTexture(230, 200, 500, 240, IMAGE_TYPE.NEW_TEX_POPUP_COMMON_BG);
+			gui.Label(230, 220, 500, 120, "NOT ENOUGH COINS", 32, Color.white, TextAnchor.MiddleCenter);
+			if (gui.Button(418, 360, 124, 55, IMAGE_TYPE.BTN_OK_NORMAL, IMAGE_TYPE.BTN_OK_ACTIVE))
+				store_popup_insufficient_coins = false;
+		}
+
+		if (gui.Button(5, 551, 86, 87, IMAGE_TYPE.BTN_BACK_NORMAL, IMAGE_TYPE.BTN_BACK_ACTIVE) || gui.isBackKeyPressed)
+		{
+			gui.isBackKeyPressed = false;
+			isbackkey = false;
+			store_popup_insufficient_coins = false;
+			// The store opens from the menu or from the pause menu, which keeps time frozen.
+			GameStates.SetCurrent_State_TO(Time.timeScale == 0 ? GAME_STATE.PAUSE_MENU : GAME_STATE.MAIN_MENU);
+		}
+	}
+
+	void PopUp_Confirmation()
+	{
+		int id = (int)store_selected_item;
+		gui.DrawTexture(0, 0, 960, 640, IMAGE_TYPE.TEX_STORE_COMMON_BG);
+		gui.DrawTexture(230, 200, 500, 240, IMAGE_TYPE.NEW_TEX_POPUP_COMMON_BG);
+		gui.Label(230, 220, 500, 120, "BUY " + StoreProducts[id] + " FOR " + StorePrices[id] + " COINS?", 30, Color.white, TextAnchor.MiddleCenter);
+		if (gui.Button(323, 360, 124, 55, IMAGE_TYPE.BTN_YES_NORMAL, IMAGE_TYPE.BTN_YES_ACTIVE))
+		{
+			updateTotalcoinsEarned(-StorePrices[id]);
+			Store.SharedInstance.UnLock(store_selected_item);
+			store_popup_success = true;
+			GameStates.SetCurrent_State_TO(GAME_STATE.POPUP_SUCCESS);
+		}
+		if (gui.Button(514, 360, 124, 55, IMAGE_TYPE.BTN_NO_NORMAL, IMAGE_TYPE.BTN_NO_ACTIVE) || gui.isBackKeyPressed)
+		{
+			gui.isBackKeyPressed = false;
+			isbackkey = false;
+			GameStates.SetCurrent_State_TO(GAME_STATE.STORE);
+		}
+	}
+
+	void PopUP_Success()
+	{
+		gui.DrawTexture(0, 0, 960, 640, IMAGE_TYPE.TEX_STORE_COMMON_BG);
+		gui.DrawTexture(230, 200, 500, 240, IMAGE_TYPE.NEW_TEX_POPUP_COMMON_BG);
+		gui.Label(230, 220, 500, 120, StoreProducts[(int)store_selected_item] + " PURCHASED", 30, Color.white, TextAnchor.MiddleCenter);
+		if (gui.Button(418, 360, 124, 55, IMAGE_TYPE.BTN_OK_NORMAL, IMAGE_TYPE.BTN_OK_ACTIVE) || gui.isBackKeyPressed)
+		{
+			gui.isBackKeyPressed = false;
+			isbackkey = false;
+			store_popup_success = false;
+			GameStates.SetCurrent_State_TO(GAME_STATE.STORE);
+		}
+	}
+
+	void PopUp_Video_Success()
+	{
+		gui.DrawTexture(230, 200, 500, 240, IMAGE_TYPE.NEW_TEX_POPUP_COMMON_BG);
+		gui.Label(230, 220, 500, 120, "YOU GOT FREE COINS!", 32, Color.white, TextAnchor.MiddleCenter);
+		if (gui.Button(418, 360, 124, 55, IMAGE_TYPE.BTN_OK_NORMAL, IMAGE_TYPE.BTN_OK_ACTIVE))
+			video_popup_success = false;
+	}
+
+	void NoInternetPopUp()
+	{
+		gui.DrawTexture(0, 0, 960, 640, IMAGE_TYPE.TEX_COMMON_BG);
+		gui.DrawTexture(230, 200, 500, 240, IMAGE_TYPE.NEW_TEX_POPUP_COMMON_BG);
+		gui.Label(230, 220, 500, 120, "NO INTERNET CONNECTION", 32, Color.white, TextAnchor.MiddleCenter);
+		if (gui.Button(418, 360, 124, 55, IMAGE_TYPE.BTN_OK_NORMAL, IMAGE_TYPE.BTN_OK_ACTIVE) || gui.isBackKeyPressed)
+		{
+			gui.isBackKeyPressed = false;
+			isbackkey = false;
+			GameStates.SetCurrent_State_TO(GAME_STATE.MAIN_MENU);
+		}
+	}
+
+	/// <summary>
+	/// The in-game achievements list of carrier builds: batting and bowling tabs over DoWindow.
+	/// </summary>
+	void Achievements()
+	{
+		gui.DrawTexture(0, 0, 960, 640, IMAGE_TYPE.TEX_ACHIEVEMENT_BG);
+		gui.DrawTexture(0, 10, 304, 57, IMAGE_TYPE.TEX_ACHIEVEMENT_TEXT);
+		if (gui.Button(212, 86, 152, 38, Achievement_Batting_Tab ? IMAGE_TYPE.BTN_ACHIEVEMENT_BATTING_ACTIVE : IMAGE_TYPE.BTN_ACHIEVEMENT_BATTING_NORMAL, IMAGE_TYPE.BTN_ACHIEVEMENT_BATTING_ACTIVE))
+			Achievement_Batting_Tab = true;
+		if (gui.Button(391, 86, 152, 38, Achievement_Batting_Tab ? IMAGE_TYPE.BTN_ACHIEVEMENT_BOWLING_NORMAL : IMAGE_TYPE.BTN_ACHIEVEMENT_BOWLING_ACTIVE, IMAGE_TYPE.BTN_ACHIEVEMENT_BOWLING_ACTIVE))
+			Achievement_Batting_Tab = false;
+		GUI.Window(0, new Rect(130, 130, 700, 420), DoWindow, string.Empty, GUIStyle.none);
+		if (gui.Button(5, 551, 86, 87, IMAGE_TYPE.BTN_BACK_NORMAL, IMAGE_TYPE.BTN_BACK_ACTIVE) || gui.isBackKeyPressed)
+		{
+			gui.isBackKeyPressed = false;
+			isbackkey = false;
+			GameStates.SetCurrent_State_TO(Time.timeScale == 0 ? GAME_STATE.PAUSE_MENU : GAME_STATE.MAIN_MENU);
+		}
+	}
+
+	void GoToAchievemnentPage()
+	{
+		PlayGamesPlatform.Instance.ShowAchievementsUI();
+	}
+	#endregion STORE_AND_POPUPS
+
+	#region POWER_UPS_AND_TOURNAMENT
+	/// <summary>
+	/// The power-up panel opens when the side the player is on owns power-ups.
+	/// </summary>
+	void PowerUpLogic()
+	{
+		Store.SharedInstance.UpdateLists();
+		showpowerups = (PlayerPrefs.GetInt("isPlayerBatting") == 1 ? Store.SharedInstance.StoreBattingUnLockList : Store.SharedInstance.StoreBowlingUnLockList).Count > 0;
+	}
+
+	/// <summary>
+	/// Lists the owned power-ups, usable during the run-up; OK goes on with the match as the
+	/// selection screen's Continue would.
+	/// </summary>
+	void ShowPowerUpPanel()
+	{
+		List<STORE> owned = PlayerPrefs.GetInt("isPlayerBatting") == 1 ? Store.SharedInstance.StoreBattingUnLockList : Store.SharedInstance.StoreBowlingUnLockList;
+		gui.DrawTexture(230, 150, 500, 340, IMAGE_TYPE.NEW_TEX_POPUP_COMMON_BG);
+		gui.Label(230, 165, 500, 50, "POWER-UPS READY FOR THE RUN-UP", 26, Color.white, TextAnchor.MiddleCenter);
+		for (int i = 0; i < owned.Count; i++)
+		{
+			gui.DrawTexture(300, 225 + i * 60, 55, 55, (IMAGE_TYPE)(137 + (int)owned[i] * 2));
+			gui.Label(370, 225 + i * 60, 340, 55, StoreProducts[(int)owned[i]] + "  x" + PlayerPrefs.GetInt(StoreProducts[(int)owned[i]]), 24, Color.white, TextAnchor.MiddleLeft);
+		}
+		if (gui.Button(418, 420, 124, 55, IMAGE_TYPE.BTN_OK_NORMAL, IMAGE_TYPE.BTN_OK_ACTIVE))
+		{
+			showpowerups = false;
+			GAME_STATE from = GameStates.currentState;
+			GameStates.SetCurrent_State_TO(GAME_STATE.INGAME);
+			moveMatchOn(from);
+		}
+	}
+
+	/// <summary>
+	/// Opponent, ground, group and table row of the player's current tournament round. Group
+	/// rounds follow Matches[team] ("opp1#opp2#opp3#ground1#ground2#ground3"); the semi-final is
+	/// against the other group's team in the player's row, the final against the next team of
+	/// the player's own group.
+	/// </summary>
+	void setTournamentParameters()
+	{
+		string team = TEAMS[TournamentplayerTeamIndex];
+		isPlayerInGroupA = Group_A.Contains(team);
+		List<string> group = isPlayerInGroupA ? Group_A : Group_B;
+		playerTeamGroupIndex = group.IndexOf(team);
+		string[] fixture = Matches[team].Split('#');
+		string opponent;
+		if (playerTournamentRoundIndex < 3)
+		{
+			opponent = fixture[playerTournamentRoundIndex];
+			TourGroundIndex = GROUND.IndexOf(fixture[3 + playerTournamentRoundIndex]);
+		}
+		else
+		{
+			opponent = playerTournamentRoundIndex == 3 ? (isPlayerInGroupA ? Group_B : Group_A)[playerTeamGroupIndex] : group[(playerTeamGroupIndex + 1) % 4];
+			TourGroundIndex = playerTournamentRoundIndex % GROUND.Count;
+		}
+		TournamentOppenentTeamIndex = TEAMS.IndexOf(opponent);
+		GroundIndex = TourGroundIndex;
+		PlayerPrefs.SetInt("GroundIndex", GroundIndex);
+		PlayerPrefs.SetInt("TournamentplayerTeamIndex", TournamentplayerTeamIndex);
+		// Stored inverted: 0 means Group A.
+		PlayerPrefs.SetInt("isPlayerInGroupA", isPlayerInGroupA ? 0 : 1);
+	}
+
+	/// <summary>
+	/// Records a group match in GroupTable, a row per team of the player's group with the
+	/// columns played, won, lost and points (2 a win, 1 a tie).
+	/// </summary>
+	void setGroupTablePoints()
+	{
+		List<string> group = isPlayerInGroupA ? Group_A : Group_B;
+		int player = playerTeamGroupIndex;
+		int opponent = group.IndexOf(TEAMS[TournamentOppenentTeamIndex]);
+		GroupTable[player, 0]++;
+		GroupTable[opponent, 0]++;
+		if (isMatchDraw)
+		{
+			GroupTable[player, 3]++;
+			GroupTable[opponent, 3]++;
+		}
+		else
+		{
+			int winner = isPlayerTeamWin ? player : opponent;
+			int loser = isPlayerTeamWin ? opponent : player;
+			GroupTable[winner, 1]++;
+			GroupTable[winner, 3] += 2;
+			GroupTable[loser, 2]++;
+		}
+		saveGroupTable();
+	}
+
+	void resetTournament()
+	{
+		playerTournamentRoundIndex = 0;
+		playerTournamentWinCount = 0;
+		PlayerPrefs.SetInt("ShowTournamentTeamSelectScreen", 0);
+		PlayerPrefs.SetInt("playerTournamentRoundIndex", 0);
+		PlayerPrefs.SetInt("playerTournamentWinCount", 0);
+		ResetGroupsPointTable();
+		saveGroupTable();
+	}
+
+	void Tournament_Lose_PopUp()
+	{
+		gui.DrawTexture(206, 119, 547, 423, IMAGE_TYPE.TEX_COMMON_FRAME_BG);
+		gui.Label(245, 225, 479, 150, "You are out of the tournament.", 36, Color.black, TextAnchor.UpperCenter);
+		if (gui.Button(418, 427, 124, 55, IMAGE_TYPE.BTN_OK_NORMAL, IMAGE_TYPE.BTN_OK_ACTIVE))
+		{
+			TournamentLoseFlag = false;
+			resetTournament();
+			GameStates.SetCurrent_State_TO(GAME_STATE.MAIN_MENU);
+			Application.LoadLevel("MainMenu");
+		}
+	}
+
+	/// <summary>
+	/// Sends the match result once per match: the match start and end raise m_MatchResultEvent.
+	/// </summary>
+	void RegisterMatchResultEvent(bool inTournament, bool won)
+	{
+		if (!m_MatchResultEvent)
+			return;
+		m_MatchResultEvent = false;
+		RGAnalyticsManager.SendEvent("Match_Result", inTournament ? "tournament" : "quick_match", won ? "win" : "lose", TEAMS[playerTeamIndex], TEAMS[opponentTeamIndex], "", "", "", "", "", "", "", "", "");
+	}
+	#endregion POWER_UPS_AND_TOURNAMENT
+
 	#endregion variables
+
+
+
 
 
 }

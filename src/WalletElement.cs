@@ -1,11 +1,16 @@
 using UnityEngine;
 
 
-public class WalletElement : MonoBehaviour
+public class WalletElement
 {
     AndroidJavaObject aObj;
 
     string walletElement = null;
+
+    public WalletElement(string walletElement)
+    {
+        this.walletElement = walletElement;
+    }
 
     public void setWalletListener()
     {
@@ -18,16 +23,19 @@ public class WalletElement : MonoBehaviour
 
     public void getTotalVirtualCurrency()
     {
+        Debug.Log("VMAX wallet " + walletElement + ": total asked");
 
     }
 
     public void awardVirtualCurrency(string currency)
     {
+        Debug.Log("VMAX wallet " + walletElement + ": award " + currency);
 
     }
 
     public void spendVirtualCurrency(string currency)
     {
+        Debug.Log("VMAX wallet " + walletElement + ": spend " + currency);
 
     }
 

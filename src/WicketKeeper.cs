@@ -71,7 +71,7 @@ public class WicketKeeper : MonoBehaviour {
 	public void spawnKeeper () {
 		// Position depends on the batsman's hand, so BatsmanScript must be set up before this
 		// runs.
-		transform.position = (BatsmanScript.SharedInstance.batsManType == Batsmen.RH_Bat)? RightSidePosition.position:LeftSidePosition.position;
+		transform.position = (BatsmanScript.SharedInstance.batsManType == BATSMAN_TYPE.RH_BATSMAN)? RightSidePosition.position:LeftSidePosition.position;
 		transform.eulerAngles = IdlePosition.eulerAngles;
 		runFlag=false;
 	}

@@ -1,0 +1,8 @@
+// Stand-in for the com.obvezo vendor plug-in: GameManager.5.cs imports the namespace but calls
+// nothing in it, so only the namespace is needed.
+namespace com.obvezo
+{
+	internal static class ObvezoPlugin
+	{
+	}
+}
