@@ -24,7 +24,7 @@ public class BallIndicatorScript : MonoBehaviour
 	public float level;
 	public int bowlingSpeed;
 	public int spinDirection;
-	public float aiDelay = 1f;
+	public float aiDelay = 0.5f;
 
 	// Slowest and fastest ball, in the units BallScript reads, by (int)BOWLER_TYPE.
 	private int[] minSpeed = new int[] { 120, 100, 70 };

@@ -457,11 +457,10 @@ void Loading()
 
 	void Update()
 	{
-		if (Input.GetKeyDown(KeyCode.Escape))
-		{
-			isbackkey = true;
-			gui.isBackKeyPressed = true;
-		}
+		// A back press counts in the frame it happens, so a screen that ignores it leaves none
+		// behind for the next screen.
+		isbackkey = Input.GetKeyDown(KeyCode.Escape);
+		gui.isBackKeyPressed = isbackkey;
 	}
 
 	void OnGUI()

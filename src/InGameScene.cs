@@ -29,7 +29,8 @@ public static partial class Program
 			tossObject.AddComponent<Animation>().clip = Clip(name, 3f);
 			Resources.Register("Toss/" + name, tossObject);
 		}
-		GameObject stumps = Obj("Stumps_Batsman", new Vector3(0, 0, 1), prefabs.transform, "Stumps");
+		// The stumps stand in the scene; each ball's pitch view adds a fresh clone of them.
+		GameObject stumps = Obj("Stumps_Batsman", new Vector3(0, 0, 1), null, "Stumps");
 		stumps.AddComponent<BoxCollider>();
 		Animation stumpsAnimation = Anim(stumps);
 		foreach (string name in Enum.GetNames(typeof(STUMPS_ANIMATION)))

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's side of the VMAX ad SDK: one interstitial zone and one rewarded-video zone. The
-/// SDK answers through the callbacks below, addressed to this object by name. A finished video
+/// The game's side of the VMAX ad SDK: one interstitial zone (request code 1) and one
+/// rewarded-video zone (request code 2). The SDK answers through the callbacks below, addressed
+/// to this object by name, with the request code or the reward name. A finished video
 /// started from a free-coins button credits the reward and raises the success pop-up.
 /// GameManager adds it at start-up when the ad provider is VMAX.
 /// </summary>
@@ -22,16 +23,17 @@ public class VMaxManager : MonoBehaviour
 	{
 		instance = this;
 		VMAXPlugin.initVmaxSdk();
-		interstitial = createAd(interstitialZone);
-		video = createAd(videoZone);
+		interstitial = createAd(interstitialZone, 1);
+		video = createAd(videoZone, 2);
 		video.initRewardedVideo(videoZone);
 		interstitial.cacheAd();
 		video.cacheAd();
 	}
 
-	VMAXPlugin createAd(string zone)
+	VMAXPlugin createAd(string zone, int requestCode)
 	{
 		VMAXPlugin ad = new VMAXPlugin(zone, VMAXPlugin.UX_INTERSTITIAL, false);
+		ad.setRequestCode(requestCode);
 		ad.setCallbackHandlerName(gameObject.name);
 		ad.setAdListener();
 		return ad;
@@ -52,19 +54,19 @@ public class VMaxManager : MonoBehaviour
 		}
 	}
 
-	public void adViewDidCacheAd(string zone)
+	public void adViewDidCacheAd(string requestCode)
 	{
-		if (zone == videoZone)
+		if (requestCode == "2")
 			GameManager.SharedInstance.IsVideoAvailable = true;
 	}
 
-	public void willDismissAd(string zone)
+	public void willDismissAd(string requestCode)
 	{
-		if (zone == interstitialZone)
+		if (requestCode == "1")
 			interstitial.cacheAd();
 	}
 
-	public void onRewardVideoCompleted(string zone)
+	public void onRewardVideoCompleted(string reward)
 	{
 		if (GameManager.SharedInstance.FreeCoinsTap)
 		{
