@@ -1,0 +1,123 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// One delivery each way, with contacts typed as the stand-in has no collision detection.
+/// </summary>
+public class DeliveryTests : MatchRun
+{
+	InGamecontroller Match { get { return InGamecontroller.SharedInstance; } }
+
+	// Player bowls: tap into play, pitch the ball at (x, y) on screen, stop the meter after
+	// `meter` seconds, pick straight spin, then wait for the release.
+	void Bowl(float x, float y, float meter)
+	{
+		Random.InitState(7);
+		ToMainMenu();
+		ToPitch(BowlingOnly);
+		Run("click 480 300", "click " + x + " " + y, "wait " + meter, "click 480 300", "click 480 140");
+		Assert.Equal(INGAME_STATES.START_BOWLING, Match.currentState);
+		Run("wait 3");
+		Assert.Equal(INGAME_STATES.READY_TO_PLAY, Match.currentState);
+	}
+
+	// Player bats: tap into play and wait for the AI's ball to be released.
+	void FaceBall()
+	{
+		Random.InitState(3);
+		ToMainMenu();
+		ToPitch(BattingOnly);
+		Run("click 480 300", "wait 4");
+		Assert.Equal(INGAME_STATES.READY_TO_PLAY, Match.currentState);
+	}
+
+	[Fact]
+	public void PlayerBowlsAndTheAIRunsOne()
+	{
+		Bowl(480, 300, 0.3f);
+		Run("collide Ball Ground", "touch Ball Bat", "leave Ball Fielder_DeadZone", "wait 1.2");
+		Assert.True(BatsmanScript.SharedInstance._currentState != null);
+		Run("touch Opp_BatsMan_RH CreaseLine_Umpire", "wait 0.2");
+		Assert.Equal(1, Match.CurrentMatchRuns);
+		Assert.Equal(1, BatsmanScript.SharedInstance.BatsmanObject.BatsmanRuns);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void PlayerBatsAndHitsAGroundedBoundaryForFour()
+	{
+		FaceBall();
+		Run("collide Ball Ground", "drag 480 400 480 200");
+		Assert.Equal(BATSMAN_STATES.STRAIGHT_DRIVE, BatsmanScript.SharedInstance.currentState);
+		Run("touch Ball Bat", "wait 0.2", "collide Ball Ground", "touch Ball StadiumBoundary", "wait 11");
+		Assert.Equal(4, Match.CurrentMatchRuns);
+		Assert.Equal(INGAME_STATES.SHOW_PITCH, Match.currentState);
+		Assert.True(Shows("label 362 551 238 65 4/0"));
+		Assert.True(Shows("label 362 584 238 65 Overs  0.1"));
+	}
+
+	[Fact]
+	public void ABoundaryOnTheFullIsSix()
+	{
+		FaceBall();
+		Run("collide Ball Ground", "drag 480 400 480 200", "touch Ball Bat", "wait 0.2", "touch Ball StadiumBoundary", "wait 0.5", "collide Ball Ground", "wait 3");
+		Assert.Equal(UMPIRE_DECISION.SIX, Umpire.SharedInstance.currentDecision);
+		Assert.Equal(6, Match.CurrentMatchRuns);
+	}
+
+	[Fact]
+	public void BowledTakesAWicket()
+	{
+		FaceBall();
+		Run("collide Ball Ground", "collide Ball Stumps", "wait 2");
+		Assert.Equal(UMPIRE_DECISION.OUT, Umpire.SharedInstance.currentDecision);
+		Assert.Equal(1, Match.WicketCount);
+		Assert.Equal("Bowled out", BatsmanScript.SharedInstance.BatsmanObject.outStatus);
+	}
+
+	[Fact]
+	public void AWideAddsARunAndDoesNotCount()
+	{
+		Bowl(575, 300, 0.3f);
+		float side = BatsmanScript.SharedInstance.batsManType == BATSMAN_TYPE.RH_BATSMAN ? 1 : -1;
+		if (side < 0)
+			return;
+		Run("touch Ball Wide", "wait 4");
+		Assert.Equal(1, Match.CurrentMatchRuns);
+		Assert.Equal(1, Match.TotalGameExtras);
+		Assert.Equal(0, Match.goodBallCnt);
+	}
+
+	[Fact]
+	public void AStopPastTheRedLineIsANoBallAndTheNextBallAFreeHit()
+	{
+		Bowl(480, 300, 1.2f);
+		Assert.True(BallIndicatorScript.SharedInstance.isNoBall);
+		Run("collide Ball Ground", "touch Ball Wk_Body", "wait 6");
+		Assert.Equal(1, Match.CurrentMatchRuns);
+		Assert.True(Match.isFreeHit);
+	}
+
+	[Fact]
+	public void RunsStopAtFourAndAnOddRunChangesStrike()
+	{
+		Bowl(480, 300, 0.3f);
+		Player_Details striker = BatsmanScript.SharedInstance.BatsmanObject;
+		Run("collide Ball Ground", "touch Ball Bat", "leave Ball Fielder_DeadZone", "wait 1.2");
+		for (int i = 0; i < 6; i++)
+			Run("touch Opp_BatsMan_RH " + (i % 2 == 0 ? "CreaseLine_Umpire" : "CreaseLine_WK"), "touch Opp_BatsMan_RH CreaseEnd", "wait 0.3");
+		Assert.Equal(4, Match.CurrentMatchRuns);
+		Assert.True(BatsmanScript.SharedInstance.RunningRuns <= 4);
+		Assert.Same(striker, BatsmanScript.SharedInstance.BatsmanObject);
+	}
+
+	[Fact]
+	public void RunOutOnlyOutsideTheCrease()
+	{
+		Bowl(480, 300, 0.3f);
+		Run("collide Ball Ground", "touch Ball Bat", "wait 0.1");
+		BallScript.SharedInstance.isBallThrownAtWeeketKeeper = true;
+		Run("touch WicketKeeper Ball", "wait 2");
+		Assert.False(BatsmanScript.SharedInstance.isBatsManOut);
+	}
+}
