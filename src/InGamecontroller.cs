@@ -685,12 +685,14 @@ public class InGamecontroller : MonoBehaviour {
 	private void calculateCoinsEarned(){
 		int[] runrate = {150,175,200,250,300,350,400,450,500};
 		if(RunRate <=5 ){
-			GameManager.SharedInstance.updateTotalcoinsEarned(runrate[PlayerPrefs.GetInt("DifficultyIndex")*3]);
+			CurrentCoinsEarned = runrate[PlayerPrefs.GetInt("DifficultyIndex")*3];
 		}else if(RunRate >5 && RunRate <=10 ){
-			GameManager.SharedInstance.updateTotalcoinsEarned(runrate[PlayerPrefs.GetInt("DifficultyIndex")*3+1]);
+			CurrentCoinsEarned = runrate[PlayerPrefs.GetInt("DifficultyIndex")*3+1];
 		}else if(RunRate>10){
-			GameManager.SharedInstance.updateTotalcoinsEarned(runrate[PlayerPrefs.GetInt("DifficultyIndex")*3+2]);
+			CurrentCoinsEarned = runrate[PlayerPrefs.GetInt("DifficultyIndex")*3+2];
 		}
+		// The result screen shows CurrentCoinsEarned as the coins earned.
+		GameManager.SharedInstance.updateTotalcoinsEarned(CurrentCoinsEarned);
 	}
 	
 	public void CheckGameDecision(){
