@@ -27,6 +27,30 @@ public abstract class GameRun : IDisposable
 			Engine.Execute(command);
 	}
 
+	/// <summary>
+	/// What the game prints while the commands run.
+	/// </summary>
+	protected string Printed(params string[] commands)
+	{
+		return Printed(() => Run(commands));
+	}
+
+	protected static string Printed(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter output = new StringWriter();
+		Console.SetOut(output);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return output.ToString();
+	}
+
 	protected bool Shows(string line)
 	{
 		return Engine.ScreenLines.Any(l => l.StartsWith(line));

@@ -6,22 +6,6 @@ using Xunit;
 
 public class MenuJobsTests : GameRun
 {
-	string Printed(params string[] commands)
-	{
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		try
-		{
-			Run(commands);
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		return output.ToString();
-	}
-
 	AudioSource MenuMusic()
 	{
 		return Camera.main.GetComponents<AudioSource>().First(s => s.clip.name == "MAIN_MENU");
@@ -119,12 +103,7 @@ public class MenuJobsTests : GameRun
 		Assert.True(Shows("label 230 220 500 120 YOU GOT FREE COINS!"));
 		Run("click 480 387");
 		Assert.False(GameManager.SharedInstance.video_popup_success);
-		TextWriter console = Console.Out;
-		StringWriter output = new StringWriter();
-		Console.SetOut(output);
-		VMaxManager.ShowAd(VMaxManager.AdType.INTERSTIAL);
-		Console.SetOut(console);
-		Assert.Contains("VMAX interstitial shown", output.ToString());
+		Assert.Contains("VMAX interstitial shown", Printed(() => VMaxManager.ShowAd(VMaxManager.AdType.INTERSTIAL)));
 	}
 
 	[Fact]
