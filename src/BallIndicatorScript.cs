@@ -69,7 +69,7 @@ public class BallIndicatorScript : MonoBehaviour
 			}
 			return;
 		}
-		Vector2 point = designPoint();
+		Vector2 point = gui.designPoint();
 		if ((Input.GetMouseButton(0) || Input.GetMouseButtonUp(0)) && pitchArea.Contains(point))
 		{
 			placeCursor((pitchArea.yMax - point.y) / pitchArea.height, (point.x - pitchArea.x) / pitchArea.width);
@@ -182,10 +182,5 @@ public class BallIndicatorScript : MonoBehaviour
 			lastState = InGamecontroller.SharedInstance.currentState;
 			stateTime = Time.time;
 		}
-	}
-
-	static Vector2 designPoint()
-	{
-		return new Vector2(Input.mousePosition.x * Constants.customWidth / Screen.width, (Screen.height - Input.mousePosition.y) * Constants.customHeight / Screen.height);
 	}
 }

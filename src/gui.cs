@@ -109,7 +109,10 @@ public static class gui
 		return Input.GetMouseButton(0) && rect.Contains(designPoint());
 	}
 
-	static Vector2 designPoint()
+	/// <summary>
+	/// The mouse position in the design space, origin top left.
+	/// </summary>
+	public static Vector2 designPoint()
 	{
 		return new Vector2(Input.mousePosition.x * Constants.customWidth / Screen.width, (Screen.height - Input.mousePosition.y) * Constants.customHeight / Screen.height);
 	}
