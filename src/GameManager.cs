@@ -634,13 +634,8 @@ void Loading()
 			}
 		}
 
-		if (store_popup_insufficient_coins)
-		{
-			gui.DrawTexture(230, 200, 500, 240, IMAGE_TYPE.NEW_TEX_POPUP_COMMON_BG);
-			gui.Label(230, 220, 500, 120, "NOT ENOUGH COINS", 32, Color.white, TextAnchor.MiddleCenter);
-			if (gui.Button(418, 360, 124, 55, IMAGE_TYPE.BTN_OK_NORMAL, IMAGE_TYPE.BTN_OK_ACTIVE))
-				store_popup_insufficient_coins = false;
-		}
+		if (store_popup_insufficient_coins && MessagePopUp("NOT ENOUGH COINS"))
+			store_popup_insufficient_coins = false;
 
 		if (gui.Button(5, 551, 86, 87, IMAGE_TYPE.BTN_BACK_NORMAL, IMAGE_TYPE.BTN_BACK_ACTIVE) || gui.isBackKeyPressed)
 		{
@@ -676,9 +671,7 @@ void Loading()
 	void PopUP_Success()
 	{
 		gui.DrawTexture(0, 0, 960, 640, IMAGE_TYPE.TEX_STORE_COMMON_BG);
-		gui.DrawTexture(230, 200, 500, 240, IMAGE_TYPE.NEW_TEX_POPUP_COMMON_BG);
-		gui.Label(230, 220, 500, 120, StoreProducts[(int)store_selected_item] + " PURCHASED", 30, Color.white, TextAnchor.MiddleCenter);
-		if (gui.Button(418, 360, 124, 55, IMAGE_TYPE.BTN_OK_NORMAL, IMAGE_TYPE.BTN_OK_ACTIVE) || gui.isBackKeyPressed)
+		if (MessagePopUp(StoreProducts[(int)store_selected_item] + " PURCHASED") || gui.isBackKeyPressed)
 		{
 			gui.isBackKeyPressed = false;
 			isbackkey = false;
@@ -687,20 +680,26 @@ void Loading()
 		}
 	}
 
-	void PopUp_Video_Success()
+	/// <summary>
+	/// A message with an OK button over the screen; true when OK is pressed.
+	/// </summary>
+	bool MessagePopUp(string text)
 	{
 		gui.DrawTexture(230, 200, 500, 240, IMAGE_TYPE.NEW_TEX_POPUP_COMMON_BG);
-		gui.Label(230, 220, 500, 120, "YOU GOT FREE COINS!", 32, Color.white, TextAnchor.MiddleCenter);
-		if (gui.Button(418, 360, 124, 55, IMAGE_TYPE.BTN_OK_NORMAL, IMAGE_TYPE.BTN_OK_ACTIVE))
+		gui.Label(230, 220, 500, 120, text, 30, Color.white, TextAnchor.MiddleCenter);
+		return gui.Button(418, 360, 124, 55, IMAGE_TYPE.BTN_OK_NORMAL, IMAGE_TYPE.BTN_OK_ACTIVE);
+	}
+
+	void PopUp_Video_Success()
+	{
+		if (MessagePopUp("YOU GOT FREE COINS!"))
 			video_popup_success = false;
 	}
 
 	void NoInternetPopUp()
 	{
 		gui.DrawTexture(0, 0, 960, 640, IMAGE_TYPE.TEX_COMMON_BG);
-		gui.DrawTexture(230, 200, 500, 240, IMAGE_TYPE.NEW_TEX_POPUP_COMMON_BG);
-		gui.Label(230, 220, 500, 120, "NO INTERNET CONNECTION", 32, Color.white, TextAnchor.MiddleCenter);
-		if (gui.Button(418, 360, 124, 55, IMAGE_TYPE.BTN_OK_NORMAL, IMAGE_TYPE.BTN_OK_ACTIVE) || gui.isBackKeyPressed)
+		if (MessagePopUp("NO INTERNET CONNECTION") || gui.isBackKeyPressed)
 		{
 			gui.isBackKeyPressed = false;
 			isbackkey = false;
