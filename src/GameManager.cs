@@ -472,7 +472,10 @@ void Loading()
 		}
 		else
 		{
+			// The screen under the power-up panel takes no clicks while the panel is up.
+			GUI.enabled = !showpowerups;
 			GameStates.UpdateState();
+			GUI.enabled = true;
 		}
 		if (showpowerups)
 		{

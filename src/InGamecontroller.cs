@@ -501,7 +501,10 @@ public class InGamecontroller : MonoBehaviour {
 			}
 
 			// Legal balls faced so far this innings. For example, 1 over and 4 balls gives 10.
-			int currBallsBowled = (NoOfOversDone*6) + goodBallCnt;
+			// goodBallCnt is rebuilt after this check, so this over's balls are counted here.
+			int currBallsBowled = NoOfOversDone*6;
+			foreach(object ball in BallsTypeList)
+				if(ball.Equals(BALL_TYPE.GOOD_BALL)) currBallsBowled++;
 			//RAISE_TO_BAT
 			if(Check_RAISE_TO_BAT && currBallsBowled<=10 && CurrentMatchRuns>=50){
 				Achievement.SharedInstance.UnLock(ACHIEVEMENTS.RAISE_TO_BAT);
@@ -1344,12 +1347,12 @@ public class InGamecontroller : MonoBehaviour {
 	
 	private void enableStorePower(STORE storeId){
 		switch(storeId){
-		case STORE.SPRING_BAT:
+		case STORE.VAMPIRE_BATSMAN:
 			use_Power_VampireBatsMan = Store.SharedInstance.isUnLock(storeId);
 			Runner.SharedInstance.transform.GetComponent<Collider>().enabled = false;
 			Runner.SharedInstance.transform.GetComponent<CharacterController>().enabled = false;
 			break;
-		case STORE.VAMPIRE_BATSMAN:
+		case STORE.SPRING_BAT:
 			use_Power_SpringBat = Store.SharedInstance.isUnLock(storeId);
 			break;
 		case STORE.BAT_MAD_UMPIRE:
