@@ -74,7 +74,7 @@ public partial class GameManager : MonoBehaviour {
 					
 				gui.DrawTexture(-10, 0 + k * 82, 678, 83, IMAGE_TYPE.TEX_ICONS_PLATE_DESIGN);
 						
-					gui.Label(73, 0 + k * 82, 534, 53," " + AchievementIcons[i], 32, myCountryTextColor);
+					gui.Label(73, 0 + k * 82, 534, 53," " + AchievementIcons[i].Split(new char[] { '#' })[0], 32, myCountryTextColor);
 					gui.Label(75,40+ k*82,514,53, " "+AchievementIconsDetail[i], 23, myDefaultColor);
 					
 					gui.BeginGroup(0, 15 + k * 82, 53, 55, string.Empty);
