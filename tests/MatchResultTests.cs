@@ -32,11 +32,7 @@ public abstract class MatchPlay : MatchRun
 					Run("click 480 300", "click 480 300", "wait 0.3", "click 480 300", "click 480 140", "wait 3");
 				Run(Match.isPlayerBatting ? bat : bowl);
 				break;
-			case INGAME_STATES.TOSS_RESULT: Run(Shows("button 252 365") ? "click 350 403" : "wait 0.5"); break;
-			case INGAME_STATES.TARGET_SCREEN: Run("click 915 593"); break;
-			case INGAME_STATES.TUTORIAL_BATTING:
-			case INGAME_STATES.TUTORIAL_BOWLING: Run("click 50 595"); break;
-			default: Run(Shows("button 872 551 84 86") ? "click 914 594" : "wait 0.5"); break;
+			default: AnswerScreen(); break;
 			}
 		}
 		Run("wait 0.2");

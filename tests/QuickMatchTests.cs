@@ -18,17 +18,24 @@ public abstract class MatchRun : GameRun
 	{
 		Run("click 480 235", "wait 0.5", "click 914 594", "wait 0.5", mode, "wait 0.5");
 		for (int i = 0; i < 80 && InGamecontroller.SharedInstance.currentState != INGAME_STATES.SHOW_PITCH; i++)
-		{
-			switch (InGamecontroller.SharedInstance.currentState)
-			{
-			case INGAME_STATES.TOSS_RESULT: Run(Shows("button 252 365") ? "click 350 403" : "wait 0.5"); break;
-			case INGAME_STATES.TARGET_SCREEN: Run("click 915 593"); break;
-			case INGAME_STATES.TUTORIAL_BATTING:
-			case INGAME_STATES.TUTORIAL_BOWLING: Run("click 50 595"); break;
-			default: Run(Shows("button 872 551 84 86") ? "click 914 594" : "wait 0.5"); break;
-			}
-		}
+			AnswerScreen();
 		Run("wait 0.2");
+	}
+
+	/// <summary>
+	/// Answers a screen between deliveries as a player would: bats on winning the toss, skips
+	/// tutorials, presses Continue where there is one, else waits.
+	/// </summary>
+	protected void AnswerScreen()
+	{
+		switch (InGamecontroller.SharedInstance.currentState)
+		{
+		case INGAME_STATES.TOSS_RESULT: Run(Shows("button 252 365") ? "click 350 403" : "wait 0.5"); break;
+		case INGAME_STATES.TARGET_SCREEN: Run("click 915 593"); break;
+		case INGAME_STATES.TUTORIAL_BATTING:
+		case INGAME_STATES.TUTORIAL_BOWLING: Run("click 50 595"); break;
+		default: Run(Shows("button 872 551 84 86") ? "click 914 594" : "wait 0.5"); break;
+		}
 	}
 }
 

@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>
 /// The tournament from the menu's Tournament button, through its bat & bowl matches.
 /// </summary>
-public class TournamentTests : GameRun
+public class TournamentTests : MatchPlay
 {
 	GameManager Game { get { return GameManager.SharedInstance; } }
 
@@ -23,38 +23,11 @@ public class TournamentTests : GameRun
 	void PlayMatch(bool win)
 	{
 		Run("click 660 340", "click 914 594", "wait 0.5");
-		for (int i = 0; i < 400 && GameStates.currentState != GAME_STATE.GAME_DECISION; i++)
-		{
-			InGamecontroller match = InGamecontroller.SharedInstance;
-			switch (match.currentState)
-			{
-			case INGAME_STATES.SHOW_PITCH:
-				if (match.isPlayerBatting)
-				{
-					Run("click 480 300", "wait 4", "collide Ball Ground");
-					if (win)
-						Run("drag 480 400 480 200", "touch Ball Bat", "wait 0.2", "touch Ball StadiumBoundary", "wait 0.5", "collide Ball Ground", "wait 3");
-					else
-						Run("touch Ball Wk_Body", "wait 2");
-				}
-				else
-				{
-					Run("click 480 300", "click 480 300", "wait 0.3", "click 480 300", "click 480 140", "wait 3", "collide Ball Ground");
-					if (win)
-						Run("touch Ball Wk_Body", "wait 2");
-					else
-						Run("touch Ball Bat", "wait 0.2", "touch Ball StadiumBoundary", "wait 0.5", "collide Ball Ground", "wait 3");
-				}
-				break;
-			case INGAME_STATES.TOSS_RESULT: Run(Shows("button 252 365") ? "click 350 403" : "wait 0.5"); break;
-			case INGAME_STATES.TARGET_SCREEN: Run("click 915 593"); break;
-			case INGAME_STATES.TUTORIAL_BATTING:
-			case INGAME_STATES.TUTORIAL_BOWLING: Run("click 50 595"); break;
-			default: Run(Shows("button 872 551 84 86") ? "click 914 594" : "wait 0.5"); break;
-			}
-		}
+		Play(win ? Six : Dot, win ? Dot : HitForSix);
 		Assert.Equal(GAME_STATE.GAME_DECISION, GameStates.currentState);
 	}
+
+	static readonly string[] HitForSix = { "collide Ball Ground", "touch Ball Bat", "wait 0.2", "touch Ball StadiumBoundary", "wait 0.5", "collide Ball Ground", "wait 3" };
 
 	// Result screen's Skip, a frame to draw what follows.
 	void Skip()
