@@ -37,9 +37,15 @@ public class DeliveryTests : MatchRun
 		Bowl(480, 300, 0.3f);
 		Run("collide Ball Ground", "touch Ball Bat", "leave Ball Fielder_DeadZone", "wait 1.2");
 		Assert.True(BatsmanScript.SharedInstance._currentState != null);
+		Player_Details striker = BatsmanScript.SharedInstance.BatsmanObject;
 		Run("touch Opp_BatsMan_RH CreaseLine_Umpire", "wait 0.2");
 		Assert.Equal(1, Match.CurrentMatchRuns);
-		Assert.Equal(1, BatsmanScript.SharedInstance.BatsmanObject.BatsmanRuns);
+		Assert.Equal(1, striker.BatsmanRuns);
+		// The throw-in ends the ball; after an odd run the other batsman faces.
+		Fielder fielder = System.Array.Find(Object.FindObjectsOfType<Fielder>(), f => f.activate);
+		Run("touch " + fielder.name + " Ball", "wait 1.5", "touch Ball WK_catchPos", "wait 3");
+		Assert.Equal(INGAME_STATES.SHOW_PITCH, Match.currentState);
+		Assert.NotSame(striker, BatsmanScript.SharedInstance.BatsmanObject);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -79,9 +85,7 @@ public class DeliveryTests : MatchRun
 	public void AWideAddsARunAndDoesNotCount()
 	{
 		Bowl(575, 300, 0.3f);
-		float side = BatsmanScript.SharedInstance.batsManType == BATSMAN_TYPE.RH_BATSMAN ? 1 : -1;
-		if (side < 0)
-			return;
+		Assert.Equal(BATSMAN_TYPE.RH_BATSMAN, BatsmanScript.SharedInstance.batsManType);
 		Run("touch Ball Wide", "wait 4");
 		Assert.Equal(1, Match.CurrentMatchRuns);
 		Assert.Equal(1, Match.TotalGameExtras);
@@ -111,13 +115,27 @@ public class DeliveryTests : MatchRun
 		Assert.Same(striker, BatsmanScript.SharedInstance.BatsmanObject);
 	}
 
+	// The AI hits and runs; the fielder's throw reaches the keeper, with the striker still out of
+	// his ground or, when `home`, back in it.
+	bool ThrowInRunsOut(bool home)
+	{
+		Bowl(480, 300, 0.3f);
+		Run("collide Ball Ground", "touch Ball Bat", "leave Ball Fielder_DeadZone", "wait 1.2");
+		Assert.False(BatsmanScript.SharedInstance.insideCrease);
+		if (home)
+			Run("touch Opp_BatsMan_RH CreaseLine_Umpire");
+		Fielder fielder = System.Array.Find(Object.FindObjectsOfType<Fielder>(), f => f.activate);
+		Run("touch " + fielder.name + " Ball", "wait 1.5", "touch WicketKeeper Ball", "wait 3");
+		return BatsmanScript.SharedInstance.isBatsManOut;
+	}
+
 	[Fact]
 	public void RunOutOnlyOutsideTheCrease()
 	{
-		Bowl(480, 300, 0.3f);
-		Run("collide Ball Ground", "touch Ball Bat", "wait 0.1");
-		BallScript.SharedInstance.isBallThrownAtWeeketKeeper = true;
-		Run("touch WicketKeeper Ball", "wait 2");
-		Assert.False(BatsmanScript.SharedInstance.isBatsManOut);
+		Assert.True(ThrowInRunsOut(false));
+		Assert.Equal("Run out", BatsmanScript.SharedInstance.BatsmanObject.outStatus);
+		Engine.Reset();
+		Engine.LoadScene("MainMenu");
+		Assert.False(ThrowInRunsOut(true));
 	}
 }
