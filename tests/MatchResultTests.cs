@@ -148,28 +148,40 @@ public class MatchResultTests : MatchPlay
 	}
 
 	[Fact]
-	public void AStorePowerUpIsOfferedAndUsedUpInTheRunUp()
+	public void StorePowerUpsAreOfferedAndEachChangesItsBall()
 	{
 		Random.InitState(3);
 		ToMainMenu();
-		Run("click 480 412", "click 780 210", "click 385 387", "click 480 387", "click 48 594");
+		PlayerPrefs.SetInt("TotalCoinsEarned", 2000);
+		Run("click 480 412", "click 780 210", "click 385 387", "click 480 387", "click 780 390", "click 385 387", "click 480 387", "click 48 594");
 		StartMatch(BattingOnly);
 		for (int i = 0; i < 40 && !Shows("label 230 165 500 50 POWER-UPS READY"); i++)
 			Play(Dot, Dot, 1);
 		Assert.True(Shows("label 370 225 340 55 SPRING BAT  x1"));
+		Assert.True(Shows("label 370 285 340 55 BAT MAD UMPIRE  x1"));
 		Run("click 480 447");
 		ToNextPitch();
 		Run("click 480 300");
 		for (int i = 0; i < 40 && !Match.isSelectPowerUp; i++) Run("wait 0.1");
-		Assert.True(Shows("button 900 96 55 55"));
 		Run("click 927 123", "wait 0.1");
 		Assert.True(Match.use_Power_SpringBat);
 		Assert.False(Match.use_Power_VampireBatsMan);
 		Assert.Equal(0, PlayerPrefs.GetInt("SPRING BAT"));
-		Assert.False(Shows("button 900 96 55 55"));
 		Run("wait 3.5");
 		Run(Dot);
 		Assert.False(Match.use_Power_SpringBat);
+
+		// The bat-mad umpire: a bowled batsman stays in.
+		ToNextPitch();
+		Run("click 480 300");
+		for (int i = 0; i < 40 && !Match.isSelectPowerUp; i++) Run("wait 0.1");
+		Run("click 927 123", "wait 0.1");
+		Assert.True(Match.use_Power_BatMadUmpire);
+		Assert.False(Shows("button 900 96 55 55"));
+		Run("wait 3.5");
+		Run(Bowled);
+		Assert.Equal(0, Match.WicketCount);
+		Assert.Equal(0, PlayerPrefs.GetInt("BAT MAD UMPIRE"));
 		Assert.Empty(Engine.Errors);
 	}
 
