@@ -19,7 +19,6 @@ public partial class GameManager : MonoBehaviour
 	public bool isLoading;
 	public bool isbackkey;
 	public bool stopAllCoroutine;
-	bool isGameDataSet;
 	bool isSplashShown;
 
 	// Game data filled by setGameData.
@@ -426,16 +425,12 @@ void Loading()
 		}
 		SharedInstance = this;
 		DontDestroyOnLoad(gameObject);
-		if (!isGameDataSet)
-		{
-			isGameDataSet = true;
-			setGameData();
-			RegisterGameStates();
-			GameStates.RegisterStates(GAME_STATE.SPLASH_SCREEN, new CurrentState(SplashScreen));
-			GameStates.RegisterStates(GAME_STATE.VS_SCREEN, new CurrentState(VsScreen));
-			GameStates.RegisterStates(GAME_STATE.FEILDING_SCREEN, new CurrentState(VsScreen));
-			GameStates.SetCurrent_State_TO(GAME_STATE.SOUND_ONOFF);
-		}
+		setGameData();
+		RegisterGameStates();
+		GameStates.RegisterStates(GAME_STATE.SPLASH_SCREEN, new CurrentState(SplashScreen));
+		GameStates.RegisterStates(GAME_STATE.VS_SCREEN, new CurrentState(VsScreen));
+		GameStates.RegisterStates(GAME_STATE.FEILDING_SCREEN, new CurrentState(VsScreen));
+		GameStates.SetCurrent_State_TO(GAME_STATE.SOUND_ONOFF);
 	}
 
 	void Start()
