@@ -61,8 +61,12 @@ public static partial class Program
 		manager.AddComponent<Achievement>();
 	}
 
+	/// <summary>
+	/// The SDK's sample screen is laid out for a tall phone, down to y 1020.
+	/// </summary>
 	static void BuildVmaxSample()
 	{
+		Screen.height = 1024;
 		new GameObject("VmaxSample").AddComponent<AndroidVMAXUnitySampleApp>();
 	}
 }

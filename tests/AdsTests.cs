@@ -36,11 +36,13 @@ public class AdsTests : GameRun
 	public void VmaxSampleButtonsReachTheSdkAndItsCallbacks()
 	{
 		Engine.LoadScene("VmaxSample");
-		string printed = Printed("wait 0.1", "click 480 255", "click 480 310", "click 480 365", "click 480 310", "click 480 425");
+		string printed = Printed("wait 0.1", "click 480 255", "click 480 310", "click 480 365", "click 480 310", "click 480 425", "click 480 925", "click 480 825");
 		Assert.Contains("developer adViewDidCacheAd requestCode : 1", printed);
 		Assert.Contains("developer willDismissAd", printed);
 		Assert.Contains("developer onRewardVideoCompleted : Gold Coins", printed);
 		Assert.Contains("VMAX offerwall opened: Gold Coins", printed);
+		Assert.Contains("VMAX banner shown", printed);
+		Assert.Contains("VMAX banner hidden", printed);
 	}
 
 	[Fact]

@@ -55,7 +55,8 @@ public class MenuJobsTests : GameRun
 	{
 		Run("wait 0.1", "click 475 85", "wait 2.2");
 		Assert.Equal(GAME_STATE.DAILY_BONUS, GameStates.currentState);
-		Run("key escape", "click 699 412");
+		Assert.Contains("Toast: Back key will not work on this screen", Printed("key escape"));
+		Run("click 699 412");
 		Assert.Equal(1100, PlayerPrefs.GetInt("TotalCoinsEarned"));
 		Assert.Equal(1100, GameManager.SharedInstance.TotalCoinsEarned);
 
