@@ -60,6 +60,7 @@ public class BallIndicatorScript : MonoBehaviour
 	/// </summary>
 	public void setBallCursor()
 	{
+		Enter();
 		if (InGamecontroller.SharedInstance.isPlayerBatting)
 		{
 			if (Waited())
@@ -72,7 +73,7 @@ public class BallIndicatorScript : MonoBehaviour
 		Vector2 point = gui.designPoint();
 		if ((Input.GetMouseButton(0) || Input.GetMouseButtonUp(0)) && pitchArea.Contains(point))
 		{
-			placeCursor((pitchArea.yMax - point.y) / pitchArea.height, (point.x - pitchArea.x) / pitchArea.width);
+			placeCursor((point.y - pitchArea.y) / pitchArea.height, (point.x - pitchArea.x) / pitchArea.width);
 			if (Input.GetMouseButtonUp(0))
 				setNextState(INGAME_STATES.SET_BOWLING_SPEED);
 		}
@@ -104,6 +105,7 @@ public class BallIndicatorScript : MonoBehaviour
 	/// </summary>
 	public void SetSpinDirection()
 	{
+		Enter();
 		if (InGamecontroller.SharedInstance.isPlayerBatting)
 		{
 			if (Waited())
@@ -174,7 +176,8 @@ public class BallIndicatorScript : MonoBehaviour
 		return Time.time - stateTime >= aiDelay;
 	}
 
-	// Notes the time a new input state began.
+	// Notes the time a new input state began; each step calls it, so every ball's meter starts at
+	// the bottom.
 	void Enter()
 	{
 		if (lastState != InGamecontroller.SharedInstance.currentState)

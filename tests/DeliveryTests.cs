@@ -35,6 +35,8 @@ public class DeliveryTests : MatchRun
 	public void PlayerBowlsAndTheAIRunsOne()
 	{
 		Bowl(480, 300, 0.3f);
+		// A tap in the pitch's upper half, near the batsman, is a full ball.
+		Assert.Equal(BALL_LENGTH_TYPES.FULL_PITCHED, BallIndicatorScript.SharedInstance.ballLenghtType);
 		Run("collide Ball Ground", "touch Ball Bat", "leave Ball Fielder_DeadZone", "wait 1.2");
 		Assert.True(BatsmanScript.SharedInstance._currentState != null);
 		Player_Details striker = BatsmanScript.SharedInstance.BatsmanObject;

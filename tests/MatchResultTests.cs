@@ -136,14 +136,15 @@ public class MatchResultTests : MatchPlay
 		StartMatch(BowlingOnly);
 		Play(Dot, Bowled);
 		Assert.Equal(10, Match.WicketCount);
-		ACHIEVEMENTS[] earned = { ACHIEVEMENTS.THE_DESOLATOR, ACHIEVEMENTS.THE_WRECKING_BALL, ACHIEVEMENTS.BATSMEN_DILEMMA };
+		ACHIEVEMENTS[] earned = { ACHIEVEMENTS.RAISE_TO_BALL, ACHIEVEMENTS.GOLDEN_OVER_BALL, ACHIEVEMENTS.THE_DESOLATOR,
+			ACHIEVEMENTS.THE_WRECKING_BALL, ACHIEVEMENTS.BATSMEN_DILEMMA, ACHIEVEMENTS.BATSMEN_NIGHTMARE };
 		Assert.All(earned, a => Assert.True(Achievement.SharedInstance.isUnLock(a)));
 		Assert.Equal(earned.Length, System.Enum.GetValues(typeof(ACHIEVEMENTS)).Cast<ACHIEVEMENTS>().Count(a => Achievement.SharedInstance.isUnLock(a)));
 		Run("click 50 590", "wait 1");
 		GameManager.SharedInstance.m_CarrierBuild = true;
 		Run("click 46 301", "click 467 105", "wait 0.1");
-		// The bowling tab's first rows: four maiden achievements locked, THE DESOLATOR unlocked.
-		Assert.Equal(4, Engine.ScreenLines.Count(l => l.StartsWith("tex TEX_LOCK")));
+		// The bowling tab's first rows: the two maiden streaks locked, THE DESOLATOR unlocked.
+		Assert.Equal(2, Engine.ScreenLines.Count(l => l.StartsWith("tex TEX_LOCK")));
 		Assert.True(Shows("tex TEX_ACHIEVEMENT_UNLOCK_STRIP 186 478 678 81"));
 	}
 
