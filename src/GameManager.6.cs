@@ -235,12 +235,16 @@ public partial class GameManager : MonoBehaviour
         if (!isbackkey && gui.Button(872, 551, 84, 86, IMAGE_TYPE.BTN_CONTINUE_NORMAL, IMAGE_TYPE.BTN_CONTINUE_ACTIVE, false, null, string.Empty))
         {
             selectBowler = true;
+            // The player's pick bowls the coming over.
+            if (PlayerPrefs.GetInt("isPlayerBatting") == 0)
+            {
+                BowlerScript.SharedInstance.SetBowlerDetailsObject();
+            }
             // Power-ups are offered only when the player bowls the first over, that is, when no
             // overs have been completed.
             if (PlayerPrefs.GetInt("isPlayerBatting") == 0 && InGamecontroller.SharedInstance.NoOfOversDone == 0)
             {
                 Debug.Log("Player Bowling");
-                BowlerScript.SharedInstance.SetBowlerDetailsObject();
                 PowerUpLogic();
                 if (showpowerups)
                 {

@@ -429,7 +429,7 @@ void Loading()
 		RegisterGameStates();
 		GameStates.RegisterStates(GAME_STATE.SPLASH_SCREEN, new CurrentState(SplashScreen));
 		GameStates.RegisterStates(GAME_STATE.VS_SCREEN, new CurrentState(VsScreen));
-		GameStates.RegisterStates(GAME_STATE.FEILDING_SCREEN, new CurrentState(VsScreen));
+		GameStates.RegisterStates(GAME_STATE.FEILDING_SCREEN, new CurrentState(FieldingScreen));
 		GameStates.SetCurrent_State_TO(GAME_STATE.SOUND_ONOFF);
 	}
 
@@ -515,11 +515,22 @@ void Loading()
 	}
 
 	/// <summary>
-	/// VS_SCREEN and FEILDING_SCREEN have no screen of their own: the match goes straight on.
+	/// VS_SCREEN has no screen of its own: the match goes straight on.
 	/// </summary>
 	void VsScreen()
 	{
 		GameStates.SetCurrent_State_TO(GAME_STATE.INGAME);
+	}
+
+	/// <summary>
+	/// FEILDING_SCREEN follows a new batsman who came in after a wicket on an over's last ball: the
+	/// bowler for the new over is picked, as at any other over's end.
+	/// </summary>
+	void FieldingScreen()
+	{
+		selectBowler = true;
+		GameStates.SetCurrent_State_TO(GAME_STATE.BOWLER_SELECT_SCREEN);
+		InGamecontroller.SharedInstance.setCurrentInGameStateTo(INGAME_STATES.BOWLER_SELECT_SCREEN);
 	}
 
 	public void setGameStateAfter(GAME_STATE state, float seconds)

@@ -76,6 +76,52 @@ public class MatchResultTests : MatchPlay
 	}
 
 	[Fact]
+	public void ThePlayersPickBowlsTheNextOverAndABowlerAtTheLimitCannotBePicked()
+	{
+		Random.InitState(3);
+		ToMainMenu();
+		ToPitch(BowlingOnly);
+		Player_Details first = BowlerScript.SharedInstance.BowlerObject;
+		for (int i = 0; i < 20 && Match.NoOfOversDone == 0; i++)
+			Play(Dot, Dot, 1);
+		Assert.Equal(GAME_STATE.BOWLER_SELECT_SCREEN, GameStates.currentState);
+		// 3 overs allow one each: the first bowler's row takes no pick, D Steyn's row does.
+		Run("click 400 140");
+		Assert.NotEqual(first.PlayerId, GameManager.SharedInstance.BowlerIndex);
+		Run("click 400 300");
+		ToNextPitch();
+		Player_Details second = BowlerScript.SharedInstance.BowlerObject;
+		Assert.Equal("D Steyn", second.Name);
+		Assert.True(Shows("label 615 605 273 32 D Steyn  0"));
+		for (int i = 0; i < 20 && Match.NoOfOversDone == 1; i++)
+			Play(Dot, Dot, 1);
+		Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { first.OverCount, first.Maidens, second.OverCount, second.Maidens });
+		Assert.False(second.isBowlerAvailable);
+	}
+
+	[Fact]
+	public void AWicketOnAnOversLastBallIsFollowedByTheNextBatsmanThenTheBowlerSelect()
+	{
+		Random.InitState(3);
+		ToMainMenu();
+		ToPitch(BattingOnly);
+		Player_Details bowler = BowlerScript.SharedInstance.BowlerObject;
+		for (int i = 0; i < 60 && Match.goodBallCnt < 5; i++)
+			Play(Dot, Dot, 1);
+		ToNextPitch();
+		Play(Bowled, Bowled, 1);
+		Run("wait 1", "click 50 595", "wait 0.5");
+		Assert.Equal(new[] { 1, 1 }, new[] { Match.WicketCount, Match.NoOfOversDone });
+		Assert.Equal(GAME_STATE.BATSMAN_SELECT_SCREEN, GameStates.currentState);
+		Run("click 914 594", "wait 0.1");
+		Assert.Equal(GAME_STATE.BOWLER_SELECT_SCREEN, GameStates.currentState);
+		ToNextPitch();
+		Assert.NotSame(bowler, BowlerScript.SharedInstance.BowlerObject);
+		Assert.Equal(1, bowler.OverCount);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void FirstInningsEndSetsTheChaseAndTheSecondEndsTheMatch()
 	{
 		Random.InitState(1);
