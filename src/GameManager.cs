@@ -110,7 +110,8 @@ public partial class GameManager : MonoBehaviour
 	public int numRows = 13;
 	public Vector2 scrollPosition, windowMargin, listMargin, rowSize = new Vector2(0, 82);
 
-	float CountryNameDiff { get { return Country_Name_Diff; } }
+	// Group B's name rows count j from 4, so they start 4 rows above group A's.
+	float CountryNameDiff { get { return Country_Name_Diff - 4 * y1; } }
 
 	/// <summary>
 	/// This adds fixed keys with Add, so it must run only once per instance. A second call would
@@ -492,14 +493,17 @@ void Loading()
 	}
 
 	/// <summary>
-	/// When no next-bonus time is saved yet, or it has passed, the bonus day moves on by one.
+	/// A bonus is due when no next-bonus time is saved yet, or it has passed. The day moves on by
+	/// one on the first bonus and after a claimed one; a day left unclaimed shows again.
 	/// </summary>
 	bool isDailyBonusDue()
 	{
 		string saved = PlayerPrefs.GetString("unbiasedTimer");
 		if (saved != "" && DateTime.FromBinary(long.Parse(saved)) > UnbiasedTime.Instance.Now())
 			return false;
-		PlayerPrefs.SetInt("TempCurrentDate", PlayerPrefs.GetInt("TempCurrentDate") + 1);
+		if (PlayerPrefs.GetInt("BonusClaimed") == 1 || PlayerPrefs.GetInt("TempCurrentDate") == -1)
+			PlayerPrefs.SetInt("TempCurrentDate", PlayerPrefs.GetInt("TempCurrentDate") + 1);
+		PlayerPrefs.SetInt("BonusClaimed", 0);
 		return true;
 	}
 

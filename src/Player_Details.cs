@@ -13,7 +13,7 @@ public class Player_Details
 	public BOWLER_TYPE BowlerBowlingType;
 	public string BowlerBowlingTypeLabel;
 
-	public string outStatus = "Not out";
+	public string outStatus = "";
 	public bool isAvailable = true;
 	public bool isOut;
 	public int BatsmanRuns;

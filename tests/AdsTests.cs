@@ -1,7 +1,8 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class AdsTests : GameRun
+public class AdsTests : MatchRun
 {
 	string StartWith(GameManager.AdType provider)
 	{
@@ -30,6 +31,20 @@ public class AdsTests : GameRun
 
 		Assert.Contains("VMAX ad cached: vmax-rewarded-video", StartWith(GameManager.AdType.VMAX));
 		Assert.DoesNotContain("###", StartWith(GameManager.AdType.NONE));
+	}
+
+	[Fact]
+	public void VmaxVideoAndInterstitialsStillPlayAfterAReturnToTheMenu()
+	{
+		ToMainMenu();
+		ToPitch(BowlingOnly);
+		Run("click 920 40");
+		string[] p = Engine.ScreenLines.First(l => l.Contains("BTN_PAUSE_MAIN_MENU")).Split(' ');
+		Run("click " + (float.Parse(p[1]) + 50) + " " + (float.Parse(p[2]) + 30), "click 385 454", "wait 1");
+		Assert.Equal(GAME_STATE.MAIN_MENU, GameStates.currentState);
+		Assert.Contains("VMAX rewarded video played", Printed("click 560 40"));
+		Assert.Equal(2100, PlayerPrefs.GetInt("TotalCoinsEarned"));
+		Assert.Contains("VMAX interstitial shown", Printed(() => VMaxManager.ShowAd(VMaxManager.AdType.INTERSTIAL)));
 	}
 
 	[Fact]

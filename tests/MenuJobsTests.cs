@@ -51,7 +51,7 @@ public class MenuJobsTests : GameRun
 	}
 
 	[Fact]
-	public void DailyBonusCreditsTheDayOnceAndWrapsAfterTheSeventh()
+	public void DailyBonusCreditsTheDayOnceShowsAnUnclaimedDayAgainAndWrapsAfterTheSeventh()
 	{
 		Run("wait 0.1", "click 475 85", "wait 2.2");
 		Assert.Equal(GAME_STATE.DAILY_BONUS, GameStates.currentState);
@@ -66,12 +66,18 @@ public class MenuJobsTests : GameRun
 		Run("wait 0.1", "click 475 85", "wait 2.2");
 		Assert.Equal(GAME_STATE.MAIN_MENU, GameStates.currentState);
 
-		// Day 7 claimed: the next bonus is day 1 again.
+		// Day 7 left unclaimed shows again on the next launch; claimed, the next bonus is day 1 again.
 		PlayerPrefs.SetInt("TempCurrentDate", 5);
 		PlayerPrefs.SetString("unbiasedTimer", DateTime.Now.AddSeconds(-1).ToBinary().ToString());
-		Engine.Reset();
-		Engine.LoadScene("MainMenu");
-		Run("wait 0.1", "click 475 85", "wait 2.2", "click 699 412");
+		for (int launch = 0; launch < 2; launch++)
+		{
+			Engine.Reset();
+			Engine.LoadScene("MainMenu");
+			Run("wait 0.1", "click 475 85", "wait 2.2");
+			Assert.Equal(GAME_STATE.DAILY_BONUS, GameStates.currentState);
+			Assert.Equal(6, PlayerPrefs.GetInt("TempCurrentDate"));
+		}
+		Run("click 699 412");
 		Assert.Equal(1100 + 1000, PlayerPrefs.GetInt("TotalCoinsEarned"));
 		Assert.Equal(-1, PlayerPrefs.GetInt("TempCurrentDate"));
 	}

@@ -124,7 +124,9 @@ namespace UnityEngine
 
 				foreach (MonoBehaviour mb in behaviours.ToArray())
 				{
-					if (!mb.started && mb.awoken && !mb.destroyed && mb.isActiveAndEnabled)
+					// A script whose object is destroyed in Awake gets no Start.
+					if (!mb.started && mb.awoken && !mb.destroyed && mb.isActiveAndEnabled && !pendingDestroys.Exists(
+						d => d.Value <= time + 1e-6 && (ReferenceEquals(d.Key, mb) || ReferenceEquals(d.Key, mb.gameObject))))
 					{
 						mb.started = true;
 						Send(mb, "Start");
