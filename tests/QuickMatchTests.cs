@@ -60,11 +60,12 @@ public class QuickMatchTests : MatchRun
 	}
 
 	[Fact]
-	public void PauseScoreboardResumeAndQuit()
+	public void FocusPausesScoreboardResumeAndQuit()
 	{
 		ToMainMenu();
 		ToPitch(BowlingOnly);
-		Run("click 920 40");
+		// The app's focus event pauses the match as the pause button does.
+		Run("focus true");
 		Assert.Equal(GAME_STATE.PAUSE_MENU, GameStates.currentState);
 		Assert.Equal(0f, Time.timeScale);
 		string scoreboard = Engine.ScreenLines.First(l => l.Contains("BTN_PAUSE_SCOREBOARD"));

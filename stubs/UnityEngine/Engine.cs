@@ -619,6 +619,13 @@ namespace UnityEngine
 				case "collide":
 					if (p.Length < 3 || !Contact(p)) break;
 					return Done();
+				case "focus":
+				case "pause":
+					bool state;
+					if (p.Length != 2 || !bool.TryParse(p[1], out state)) break;
+					SendToAll(p[0].ToLowerInvariant() == "focus" ? "OnApplicationFocus" : "OnApplicationPause", state);
+					Step(1);
+					return Done();
 				case "quit":
 					Quit();
 					return false;
