@@ -65,6 +65,7 @@ public static partial class Program
 
 		// The ball, its cursor and the accuracy markers.
 		GameObject cursor = Obj("Ball_Cursor", new Vector3(0, 0, -8), null, "Ball_Cursor");
+		cursor.AddComponent<SphereCollider>().isTrigger = true;
 		GameObject cursorSprite = Obj("Ball_Cursor_Sprite", new Vector3(0, 0, -8), cursor.transform, null);
 		cursorSprite.AddComponent<MeshRenderer>();
 		cursorSprite.AddComponent<Ball_Cursor_Animate>();
@@ -87,6 +88,7 @@ public static partial class Program
 
 		// The wicket keeper.
 		GameObject keeper = Obj("WicketKeeper", new Vector3(0.5f, 0, 3), null, "Wk_Body");
+		keeper.AddComponent<CapsuleCollider>();
 		WicketKeeper wk = keeper.AddComponent<WicketKeeper>();
 		wk.animationClip = Clips("WK_", Enum.GetNames(typeof(WICKET_KEEPER_STATES)), 1f);
 		Anim(keeper, wk.animationClip);
@@ -331,6 +333,7 @@ public static partial class Program
 	static Transform Batsman(string name, Transform left, Transform right)
 	{
 		GameObject rig = Obj(name, new Vector3(0.5f, 0, 0), null, null);
+		rig.AddComponent<CapsuleCollider>();
 		Anim(rig);
 		GameObject mesh = Obj(name + "_Mesh", rig.transform.position, rig.transform, null);
 		Anim(mesh);

@@ -37,7 +37,7 @@ public class DeliveryTests : MatchRun
 		Bowl(480, 300, 0.3f);
 		// A tap in the pitch's upper half, near the batsman, is a full ball.
 		Assert.Equal(BALL_LENGTH_TYPES.FULL_PITCHED, BallIndicatorScript.SharedInstance.ballLenghtType);
-		Run("collide Ball Ground", "touch Ball Bat", "leave Ball Fielder_DeadZone", "wait 1.2");
+		Run("collide Ball Ground", "wait 0.05", "touch Ball Bat", "leave Ball Fielder_DeadZone", "wait 1.2");
 		Assert.True(BatsmanScript.SharedInstance._currentState != null);
 		Player_Details striker = BatsmanScript.SharedInstance.BatsmanObject;
 		Run("touch Opp_BatsMan_RH CreaseLine_Umpire", "wait 0.2");
@@ -109,7 +109,7 @@ public class DeliveryTests : MatchRun
 	{
 		Bowl(480, 300, 0.3f);
 		Player_Details striker = BatsmanScript.SharedInstance.BatsmanObject;
-		Run("collide Ball Ground", "touch Ball Bat", "leave Ball Fielder_DeadZone", "wait 1.2");
+		Run("collide Ball Ground", "wait 0.05", "touch Ball Bat", "leave Ball Fielder_DeadZone", "wait 1.2");
 		for (int i = 0; i < 6; i++)
 			Run("touch Opp_BatsMan_RH " + (i % 2 == 0 ? "CreaseLine_Umpire" : "CreaseLine_WK"), "touch Opp_BatsMan_RH CreaseEnd", "wait 0.3");
 		Assert.Equal(4, Match.CurrentMatchRuns);
@@ -122,7 +122,7 @@ public class DeliveryTests : MatchRun
 	bool ThrowInRunsOut(bool home)
 	{
 		Bowl(480, 300, 0.3f);
-		Run("collide Ball Ground", "touch Ball Bat", "leave Ball Fielder_DeadZone", "wait 1.2");
+		Run("collide Ball Ground", "wait 0.05", "touch Ball Bat", "leave Ball Fielder_DeadZone", "wait 1.2");
 		Assert.False(BatsmanScript.SharedInstance.insideCrease);
 		if (home)
 			Run("touch Opp_BatsMan_RH CreaseLine_Umpire");

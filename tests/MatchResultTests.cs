@@ -233,6 +233,29 @@ public class MatchResultTests : MatchPlay
 	}
 
 	[Fact]
+	public void TheFireBallCannotBeHit()
+	{
+		Random.InitState(3);
+		ToMainMenu();
+		Run("click 480 412", "click 490 120", "click 780 300", "click 385 387", "click 480 387", "click 48 594");
+		StartMatch(BowlingOnly);
+		for (int i = 0; i < 40 && !Shows("label 230 165 500 50 POWER-UPS READY"); i++)
+			Play(Dot, Dot, 1);
+		Run("click 480 447");
+		ToNextPitch();
+		Run("click 480 300", "click 480 300", "wait 0.3", "click 480 300", "click 480 140");
+		for (int i = 0; i < 40 && !Match.isSelectPowerUp; i++) Run("wait 0.1");
+		Run("click 927 123", "wait 3", "collide Ball Ground", "wait 0.05");
+		Assert.True(Match.use_Power_FireBall);
+		// The AI swings, but the bat's collider stays off.
+		Assert.Equal(BATSMAN_STATES.STRAIGHT_DRIVE, BatsmanScript.SharedInstance.currentState);
+		Assert.Contains("no contact: Ball and Bat", Printed("touch Ball Bat"));
+		Run("touch Ball Wk_Body", "wait 3");
+		Assert.False(BallScript.SharedInstance.isHitToBat);
+		Assert.Equal(0, Match.CurrentMatchRuns);
+	}
+
+	[Fact]
 	public void AdsShowAtOverInningsAndMatchEndWithoutStoppingTheMatch()
 	{
 		Random.InitState(1);

@@ -137,7 +137,7 @@ public class MenuJobsTests : GameRun
 	}
 
 	[Fact]
-	public void AchievementsSignInShowsTheListOrTheNoInternetPopUp()
+	public void AchievementsSignInShowsTheListOrTheNoInternetPopUpAndTheCarrierListScrolls()
 	{
 		ToMainMenu();
 		Achievement.SharedInstance.UnLock(ACHIEVEMENTS.QUICK_HITTER);
@@ -163,5 +163,10 @@ public class MenuJobsTests : GameRun
 		Run("click 46 301");
 		Assert.Equal(GAME_STATE.ACHIEVEMENTS, GameStates.currentState);
 		Assert.True(Shows("tex TEX_ACHIEVEMENT_UNLOCK_STRIP 186 232 678 81"));
+		// Dragged upward, the list scrolls to its last rows.
+		Assert.False(Shows("label 229 447 534 53  GOLDEN OVER BAT"));
+		Run("drag 480 520 480 150", "drag 480 520 480 150");
+		Assert.True(Shows("label 229 447 534 53  GOLDEN OVER BAT"));
+		Assert.False(Shows("tex TEX_ACHIEVEMENT_UNLOCK_STRIP 186 232"));
 	}
 }

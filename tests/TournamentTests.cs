@@ -27,7 +27,7 @@ public class TournamentTests : MatchPlay
 		Assert.Equal(GAME_STATE.GAME_DECISION, GameStates.currentState);
 	}
 
-	static readonly string[] HitForSix = { "collide Ball Ground", "touch Ball Bat", "wait 0.2", "touch Ball StadiumBoundary", "wait 0.5", "collide Ball Ground", "wait 3" };
+	static readonly string[] HitForSix = { "collide Ball Ground", "wait 0.05", "touch Ball Bat", "wait 0.2", "touch Ball StadiumBoundary", "wait 0.5", "collide Ball Ground", "wait 3" };
 
 	// Result screen's Skip, a frame to draw what follows.
 	void Skip()

@@ -353,7 +353,15 @@ namespace UnityEngine
 			return wrapMode;
 		}
 
-		internal override void OnWake() { Engine.autoPlay.Add(this); }
+		// Plays at once when awake with a clip (an instantiated prefab); a clip that the start
+		// sets after AddComponent plays on the next frame.
+		internal override void OnWake()
+		{
+			if (playAutomatically && clip != null && isActiveAndEnabled)
+				Play();
+			else
+				Engine.autoPlay.Add(this);
+		}
 		internal override void AfterClone()
 		{
 			List<AnimationState> copies = new List<AnimationState>();

@@ -619,6 +619,11 @@ namespace UnityEngine
 				case "collide":
 					if (p.Length < 3 || !Contact(p)) break;
 					return Done();
+				case "type":
+					if (p.Length < 2) break;
+					GUI.typed = cmd.Substring(4).Trim();
+					Step(1);
+					return Done();
 				case "focus":
 				case "pause":
 					bool state;
@@ -657,14 +662,14 @@ namespace UnityEngine
 			GameObject target = GameObject.Find(objName) ?? GameObject.FindGameObjectWithTag(objName);
 			if (target == null)
 				return false;
-			GameObject other = GameObject.FindGameObjectWithTag(tag);
-			bool temporary = other == null;
-			if (temporary)
+			// The engine reports contacts only between active objects with enabled colliders.
+			GameObject other = Array.Find(GameObject.FindGameObjectsWithTag(tag), go => EnabledCollider(go) != null);
+			if (EnabledCollider(target) == null || other == null)
 			{
-				other = new GameObject(tag);
-				other.tag = tag;
+				Console.WriteLine("no contact: " + objName + " and " + tag + " need active objects with enabled colliders");
+				return true;
 			}
-			Collider col = other.GetComponent<Collider>() ?? other.AddComponent<Collider>();
+			Collider col = EnabledCollider(other);
 			string verb = p[0].ToLowerInvariant();
 			string message = verb == "touch" ? "OnTriggerEnter" : verb == "leave" ? "OnTriggerExit" : "OnCollisionEnter";
 			object arg = verb == "collide" ? (object)new Collision(col) : col;
@@ -677,9 +682,12 @@ namespace UnityEngine
 						Send(mb, message, arg);
 			});
 			Step(1);
-			if (temporary)
-				Object.Destroy(other);
 			return true;
+		}
+
+		static Collider EnabledCollider(GameObject go)
+		{
+			return go.activeInHierarchy ? Array.Find(go.GetComponents<Collider>(), c => c.enabled) : null;
 		}
 	}
 
@@ -775,17 +783,18 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		internal static Vector2 mousePos, pressPos;
+		internal static Vector2 mousePos, pressPos, lastPos;
 		internal static bool mouseDown, mouseUp, mouseHeld;
 		internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>();
 
 		internal static void Press(float x, float y)
 		{
-			mousePos = pressPos = new Vector2(x, y);
+			mousePos = pressPos = lastPos = new Vector2(x, y);
 			mouseDown = mouseHeld = true;
 		}
 		internal static void EndFrame()
 		{
+			lastPos = mousePos;
 			mouseDown = mouseUp = false;
 			keysDown.Clear();
 			keysUp.Clear();
@@ -795,7 +804,7 @@ namespace UnityEngine
 			EndFrame();
 			mouseHeld = false;
 			keysHeld.Clear();
-			mousePos = pressPos = Vector2.zero;
+			mousePos = pressPos = lastPos = Vector2.zero;
 		}
 
 		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }

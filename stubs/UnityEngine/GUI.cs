@@ -92,7 +92,10 @@ namespace UnityEngine
 		static List<string> pass = new List<string>();
 		static Stack<Area> areas = new Stack<Area>();
 		static Area area;
-		static bool clickTaken;
+		static bool clickTaken, hasFocus;
+		static Rect focus;
+		// Text typed for the focused text field, taken by the next pass.
+		internal static string typed;
 		static GUISkin defaultSkin = new GUISkin(), m_skin;
 
 		public static Matrix4x4 matrix = Matrix4x4.identity;
@@ -120,13 +123,14 @@ namespace UnityEngine
 			area = new Area { offset = Vector2.zero, clip = new Rect(0, 0, Screen.width, Screen.height), width = Screen.width, layoutY = 0f };
 		}
 
-		internal static void EndFrame() { lastPass = pass; }
+		internal static void EndFrame() { lastPass = pass; typed = null; }
 
 		internal static void ResetAll()
 		{
 			BeginScript();
 			BeginFrame();
 			lastPass = new List<string>();
+			hasFocus = false;
 		}
 
 		// ---- geometry and input ----
@@ -241,8 +245,24 @@ namespace UnityEngine
 		public static bool Toggle(Rect position, bool value, GUIContent content) { return DoToggle(position, value, ContentText(content)); }
 		public static bool Toggle(Rect position, bool value, GUIContent content, GUIStyle style) { return DoToggle(position, value, ContentText(content)); }
 
-		// No keyboard here: the text comes back as it went in.
-		public static string TextField(Rect position, string text) { Record("textfield", ToScreen(position), text, true); return text; }
+		// A click gives the field the keyboard; text typed then (the `type` command) replaces its text.
+		public static string TextField(Rect position, string text)
+		{
+			Rect s = ToScreen(position);
+			if (Clicked(s))
+			{
+				focus = s;
+				hasFocus = true;
+			}
+			if (hasFocus && typed != null && s == focus && enabled)
+			{
+				text = typed;
+				typed = null;
+				changed = true;
+			}
+			Record("textfield", s, text, true);
+			return text;
+		}
 		public static string TextField(Rect position, string text, GUIStyle style) { return TextField(position, text); }
 		public static string TextField(Rect position, string text, int maxLength) { return TextField(position, text); }
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style) { return TextField(position, text); }
@@ -276,10 +296,14 @@ namespace UnityEngine
 		public static void BeginGroup(Rect position, GUIContent content) { BeginGroup(position, ContentText(content)); }
 		public static void EndGroup() { Pop(); }
 
-		// Contents are offset by position - scroll; the scroll is kept inside the view.
+		// Contents are offset by position - scroll; the scroll is kept inside the view. A press
+		// inside the view drags the contents with the pointer.
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) { return BeginScrollView(position, scrollPosition, viewRect, false, false); }
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, bool alwaysShowHorizontal, bool alwaysShowVertical)
 		{
+			Rect s = ToScreen(position);
+			if ((Input.mouseHeld || Input.mouseUp) && Inside(s, Input.pressPos))
+				scrollPosition += new Vector2((Input.lastPos.x - Input.mousePos.x) * position.width / s.width, (Input.lastPos.y - Input.mousePos.y) * position.height / s.height);
 			scrollPosition.x = Mathf.Clamp(scrollPosition.x, 0f, Math.Max(0f, viewRect.width - position.width));
 			scrollPosition.y = Mathf.Clamp(scrollPosition.y, 0f, Math.Max(0f, viewRect.height - position.height));
 			Push(position, -scrollPosition - viewRect.position);
