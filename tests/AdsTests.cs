@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -39,8 +38,7 @@ public class AdsTests : MatchRun
 		ToMainMenu();
 		ToPitch(BowlingOnly);
 		Run("click 920 40");
-		string[] p = Engine.ScreenLines.First(l => l.Contains("BTN_PAUSE_MAIN_MENU")).Split(' ');
-		Run("click " + (float.Parse(p[1]) + 50) + " " + (float.Parse(p[2]) + 30), "click 385 454", "wait 1");
+		ClickShown("BTN_PAUSE_MAIN_MENU", "click 385 454", "wait 1");
 		Assert.Equal(GAME_STATE.MAIN_MENU, GameStates.currentState);
 		Assert.Contains("VMAX rewarded video played", Printed("click 560 40"));
 		Assert.Equal(2100, PlayerPrefs.GetInt("TotalCoinsEarned"));

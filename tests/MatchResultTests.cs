@@ -38,6 +38,13 @@ public abstract class MatchPlay : MatchRun
 		Run("wait 0.2");
 	}
 
+	// Waits for the run-up, when a power-up can be chosen, and picks the first one shown.
+	protected void PickPowerUp()
+	{
+		for (int i = 0; i < 40 && !Match.isSelectPowerUp; i++) Run("wait 0.1");
+		Run("click 927 123");
+	}
+
 	protected void ToNextPitch()
 	{
 		for (int i = 0; i < 40 && !(Match.currentState == INGAME_STATES.SHOW_PITCH && GameStates.currentState == GAME_STATE.INGAME); i++)
@@ -209,8 +216,8 @@ public class MatchResultTests : MatchPlay
 		Run("click 480 447");
 		ToNextPitch();
 		Run("click 480 300");
-		for (int i = 0; i < 40 && !Match.isSelectPowerUp; i++) Run("wait 0.1");
-		Run("click 927 123", "wait 0.1");
+		PickPowerUp();
+		Run("wait 0.1");
 		Assert.True(Match.use_Power_SpringBat);
 		Assert.False(Match.use_Power_VampireBatsMan);
 		Assert.Equal(0, PlayerPrefs.GetInt("SPRING BAT"));
@@ -221,8 +228,8 @@ public class MatchResultTests : MatchPlay
 		// The bat-mad umpire: a bowled batsman stays in.
 		ToNextPitch();
 		Run("click 480 300");
-		for (int i = 0; i < 40 && !Match.isSelectPowerUp; i++) Run("wait 0.1");
-		Run("click 927 123", "wait 0.1");
+		PickPowerUp();
+		Run("wait 0.1");
 		Assert.True(Match.use_Power_BatMadUmpire);
 		Assert.False(Shows("button 900 96 55 55"));
 		Run("wait 3.5");
@@ -244,8 +251,8 @@ public class MatchResultTests : MatchPlay
 		Run("click 480 447");
 		ToNextPitch();
 		Run("click 480 300", "click 480 300", "wait 0.3", "click 480 300", "click 480 140");
-		for (int i = 0; i < 40 && !Match.isSelectPowerUp; i++) Run("wait 0.1");
-		Run("click 927 123", "wait 3", "collide Ball Ground", "wait 0.05");
+		PickPowerUp();
+		Run("wait 3", "collide Ball Ground", "wait 0.05");
 		Assert.True(Match.use_Power_FireBall);
 		// The AI swings, but the bat's collider stays off.
 		Assert.Equal(BATSMAN_STATES.STRAIGHT_DRIVE, BatsmanScript.SharedInstance.currentState);

@@ -23,6 +23,16 @@ public abstract class MatchRun : GameRun
 	}
 
 	/// <summary>
+	/// Clicks inside the first thing shown whose line names `name` (the pause menu's buttons).
+	/// </summary>
+	protected void ClickShown(string name, params string[] then)
+	{
+		string[] p = Engine.ScreenLines.First(l => l.Contains(name)).Split(' ');
+		Run("click " + (float.Parse(p[1]) + 50) + " " + (float.Parse(p[2]) + 30));
+		Run(then);
+	}
+
+	/// <summary>
 	/// Answers a screen between deliveries as a player would: bats on winning the toss, skips
 	/// tutorials, presses Continue where there is one, else waits.
 	/// </summary>
@@ -68,20 +78,15 @@ public class QuickMatchTests : MatchRun
 		Run("focus true");
 		Assert.Equal(GAME_STATE.PAUSE_MENU, GameStates.currentState);
 		Assert.Equal(0f, Time.timeScale);
-		string scoreboard = Engine.ScreenLines.First(l => l.Contains("BTN_PAUSE_SCOREBOARD"));
-		string[] p = scoreboard.Split(' ');
-		Run("click " + (float.Parse(p[1]) + 50) + " " + (float.Parse(p[2]) + 30));
+		ClickShown("BTN_PAUSE_SCOREBOARD");
 		Assert.Equal(GAME_STATE.SCORE_BOARD, GameStates.currentState);
 		Run("click 847 599", "click 48 594", "wait 0.1");
 		Assert.Equal(GAME_STATE.PAUSE_MENU, GameStates.currentState);
-		string resume = Engine.ScreenLines.First(l => l.Contains("BTN_PAUSE_RESUME"));
-		p = resume.Split(' ');
-		Run("click " + (float.Parse(p[1]) + 50) + " " + (float.Parse(p[2]) + 30), "wait 0.2");
+		ClickShown("BTN_PAUSE_RESUME", "wait 0.2");
 		Assert.Equal(GAME_STATE.INGAME, GameStates.currentState);
 		Assert.Equal(1f, Time.timeScale);
 		Run("click 920 40");
-		p = Engine.ScreenLines.First(l => l.Contains("BTN_PAUSE_MAIN_MENU")).Split(' ');
-		Run("click " + (float.Parse(p[1]) + 50) + " " + (float.Parse(p[2]) + 30), "click 385 454", "wait 1");
+		ClickShown("BTN_PAUSE_MAIN_MENU", "click 385 454", "wait 1");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Empty(Engine.Errors);
 	}

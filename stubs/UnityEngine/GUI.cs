@@ -92,8 +92,9 @@ namespace UnityEngine
 		static List<string> pass = new List<string>();
 		static Stack<Area> areas = new Stack<Area>();
 		static Area area;
-		static bool clickTaken, hasFocus;
-		static Rect focus;
+		static bool clickTaken;
+		// The text field that a click gave the keyboard to.
+		static Rect? focus;
 		// Text typed for the focused text field, taken by the next pass.
 		internal static string typed;
 		static GUISkin defaultSkin = new GUISkin(), m_skin;
@@ -130,7 +131,7 @@ namespace UnityEngine
 			BeginScript();
 			BeginFrame();
 			lastPass = new List<string>();
-			hasFocus = false;
+			focus = null;
 		}
 
 		// ---- geometry and input ----
@@ -250,11 +251,8 @@ namespace UnityEngine
 		{
 			Rect s = ToScreen(position);
 			if (Clicked(s))
-			{
 				focus = s;
-				hasFocus = true;
-			}
-			if (hasFocus && typed != null && s == focus && enabled)
+			if (typed != null && s == focus && enabled)
 			{
 				text = typed;
 				typed = null;
