@@ -172,7 +172,6 @@ public class BallIndicatorScript : MonoBehaviour
 	// The AI moves on once aiDelay has passed since the state began.
 	bool Waited()
 	{
-		Enter();
 		return Time.time - stateTime >= aiDelay;
 	}
 
