@@ -462,7 +462,11 @@ namespace UnityEngine
 	{
 		public Vector3 velocity = Vector3.zero, angularVelocity = Vector3.zero;
 		public float mass = 1f, drag, angularDrag = 0.05f;
-		public bool useGravity = true, isKinematic, freezeRotation, detectCollisions = true;
+		public bool useGravity = true, freezeRotation, detectCollisions = true;
+		bool kinematic;
+
+		// as in the engine, making a body kinematic stops it
+		public bool isKinematic { get { return kinematic; } set { kinematic = value; if (value) velocity = angularVelocity = Vector3.zero; } }
 
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
