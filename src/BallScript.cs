@@ -266,8 +266,6 @@ public class BallScript : MonoBehaviour
         if (!Fielder.fieldingActivated && !base.transform.GetComponent<Rigidbody>().isKinematic && !this.isBallAtWicketKeeper && !BatsmanScript.SharedInstance.isBatsManOut && !this.isBallThrownAtWeeketKeeper && !this.ishitToStump)
         {
             Fielder.MoveBowlerTowardBall = true;
-            // Stopping by name has no effect on coroutines started through the IEnumerator, which
-            // is how AIRunDelay is started here.
             base.StopCoroutine("AIRunDelay");
             InGamecontroller.SharedInstance.AIRunDecision = false;
             InGamecontroller.SharedInstance.use_Power_VampireBatsMan = false;
@@ -367,7 +365,7 @@ public class BallScript : MonoBehaviour
                 this.ishitToStump = true;
                 if (BowlerScript.SharedInstance.bowlerType != BOWLER_TYPE.SPIN_BOWLER)
                 {
-                    Stumps.SharedInstance.play((UnityEngine.Random.Range(0, 100) <= 80) ? STUMPS_ANIMATION.STUMPS_ANIMATION1 : STUMPS_ANIMATION.STUMPS_ANIMATION1);
+                    Stumps.SharedInstance.play((UnityEngine.Random.Range(0, 100) <= 80) ? STUMPS_ANIMATION.STUMPS_ANIMATION1 : STUMPS_ANIMATION.FAST_BALL_2);
                 }
                 else
                 {
@@ -383,7 +381,7 @@ public class BallScript : MonoBehaviour
                 InGamecontroller.SharedInstance.takeRunDecision = true;
                 if (!InGamecontroller.SharedInstance.AIRunDecision)
                 {
-                    base.StartCoroutine(this.AIRunDelay());
+                    base.StartCoroutine("AIRunDelay");
                 }
                 if (InGamecontroller.SharedInstance.use_Power_VampireBatsMan)
                 {
@@ -397,11 +395,11 @@ public class BallScript : MonoBehaviour
                     // degrees is used instead.
                     if (BatsmanScript.SharedInstance._currentState == new BatsmanScript.CurrentState(BatsmanScript.SharedInstance.idle))
                     {
-                        // This helper GameObject exists only to turn a yaw into a direction and is
-                        // never destroyed.
+                        // This helper GameObject exists only to turn a yaw into a direction.
                         GameObject gameObject = new GameObject();
                         gameObject.transform.rotation = Quaternion.Euler(0f, (float)UnityEngine.Random.Range(110, 250), 0f);
                         base.transform.GetComponent<Rigidbody>().AddForce(d * gameObject.transform.forward, ForceMode.Acceleration);
+                        Destroy(gameObject);
                     }
                     else
                     {
@@ -622,7 +620,7 @@ public class BallScript : MonoBehaviour
                 CameraManager.SharedInstance.setCurrentCameraTypeTo(CAMERA_TYPES.SMOOTH_LOOK_AT_BALL);
                 if (!InGamecontroller.SharedInstance.AIRunDecision)
                 {
-                    base.StartCoroutine(this.AIRunDelay());
+                    base.StartCoroutine("AIRunDelay");
                 }
             }
             Fielder.fieldingActivated = true;

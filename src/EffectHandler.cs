@@ -120,9 +120,9 @@ public class EffectHandler : MonoBehaviour
             BlurEffect.GetComponent<Renderer>().material.mainTexture = Images.getTexture(IMAGE_TYPE.TEX_BLUR_SPRITE);
             Yellow_Patch.GetComponent<Renderer>().material.mainTexture = Images.getTexture(IMAGE_TYPE.TEX_YELLOW_PATCH);
         }
+        // An earlier effect's timers are stopped, so they can't hide this one early.
+        StopAllCoroutines();
         StartCoroutine(blurEffectWait(0.05f));
-        // Each call starts its own timer, so a second effect within 1.4 seconds is hidden early by
-        // the first call's timer.
         StartCoroutine(effectWaittime(1.4f));
 
 
@@ -165,6 +165,7 @@ public class EffectHandler : MonoBehaviour
     /// </summary>
     public void resetEffectVariables()
     {
+        StopAllCoroutines();
         showEffect = false;
         glowRight.GetComponent<Renderer>().enabled = false;
         glowLeft.GetComponent<Renderer>().enabled = false;

@@ -166,6 +166,7 @@ public class Effects : MonoBehaviour
 
                     InGamecontroller.SharedInstance.MatchEnd = false;
                 }
+                InGamecontroller.SharedInstance.CheckGameStatus();
             }
             DisplayEffect(EFFECTS.NONE);
         }

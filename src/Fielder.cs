@@ -381,7 +381,7 @@ public class Fielder : MonoBehaviour {
 			WicketKeeper.SharedInstance.fielder=transform;
 			BallScript.SharedInstance.setRendererON();
 		}
-		else if(animaton[animationClip[(int)currentState].name].normalizedTime>=0.363f)
+		else if(!BallScript.SharedInstance.isBallThrownAtWeeketKeeper && animaton[animationClip[(int)currentState].name].normalizedTime>=0.363f)
 		{
 			ballPosition.GetComponent<Renderer>().enabled=true;
 		}
@@ -433,7 +433,7 @@ public class Fielder : MonoBehaviour {
 			{
 				setCurrentStateTo(FIELDER_STATES.CATCH_MID);
 			}
-			else if(relativePosition.y <=25)
+			else
 			{
 				setCurrentStateTo(FIELDER_STATES.CATCH_JUMP);
 			}

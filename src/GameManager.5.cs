@@ -69,7 +69,7 @@ public partial class GameManager : MonoBehaviour {
 			// k, so the first bowling entry sits at the top of the view.
 			int k=0;
 			for (int i = 13; i < TO; ++i) {
-				Rect rowRect = new Rect(0.0f, i + k * 82, 514, 53);
+				Rect rowRect = new Rect(0.0f, k * 82, 514, 53);
 				if (rowRect.yMax >= scrollPosition.y && rowRect.yMin <= scrollPosition.y + WindowPos.height) {
 					
 				gui.DrawTexture(-10, 0 + k * 82, 678, 83, IMAGE_TYPE.TEX_ICONS_PLATE_DESIGN);

@@ -275,7 +275,6 @@ public partial class GameManager : MonoBehaviour
     /// </summary>
     private void InningsEnd()
     {
-        gui.isBackKeyPressed = false;
         gui.DrawTexture(0, 0, 960, 640, IMAGE_TYPE.TEX_COMMON_BG);
         gui.DrawTexture(0, 21, 347, 93, IMAGE_TYPE.TEX_ENDINNINGS_TOP_BAR);
         gui.DrawTexture(0, 114, 960, 424, IMAGE_TYPE.TEX_SCOREBOARD_BG);
@@ -303,11 +302,10 @@ public partial class GameManager : MonoBehaviour
                       + "  overs", 22, myDefaultColor);
 
         }
-        // The run rate divides by TotalOversToPlay, not by overs bowled, so 150 runs in a 20-over
-        // match shows 7.5 even if the innings ended early. Float division by zero gives Infinity
-        // or NaN, not an exception.
+        // The run rate divides by the overs bowled, so 150 runs all out in 15 overs shows 10.0.
+        // Float division by zero gives Infinity or NaN, not an exception.
         gui.Label(100, 286, 400, 35, "R/R :  " + ((float)InGamecontroller.SharedInstance.CurrentMatchRuns /
-                                                  (float)InGamecontroller.SharedInstance.TotalOversToPlay).ToString("f1"), 18, myDefaultColor);
+                                                  (InGamecontroller.SharedInstance.NoOfOversDone + InGamecontroller.SharedInstance.goodBallCnt / 6f)).ToString("f1"), 18, myDefaultColor);
         gui.Label(363, 298, 100, 35, "R(B)", 18, myDefaultColor);
         gui.Label(762, 289, 100, 35, "W", 18, myDefaultColor);
         gui.BeginGroup(101, 326, 750, 220, " ");
@@ -465,7 +463,7 @@ public partial class GameManager : MonoBehaviour
             {
                 // A batting win is a chase, so the margin is wickets in hand: 3 down gives "By 7
                 // Wickets". A win while defending is a runs margin: target 181 against 160 scored
-                // gives 21.
+                // gives 20.
                 if (isPlayerBatting)
                 {
 
@@ -473,7 +471,7 @@ public partial class GameManager : MonoBehaviour
                 }
                 else
                 {
-                    gui.Label(325, 555, 300, 55, "... By " + (TargetRuns - CurrentMatchRuns) + " Runs", 30, myDefaultColor, TextAnchor.LowerCenter);
+                    gui.Label(325, 555, 300, 55, "... By " + (TargetRuns - 1 - CurrentMatchRuns) + " Runs", 30, myDefaultColor, TextAnchor.LowerCenter);
                 }
             }
             else
@@ -484,7 +482,7 @@ public partial class GameManager : MonoBehaviour
                 }
                 else
                 {
-                    gui.Label(325, 555, 300, 55, "... BY " + (TargetRuns - CurrentMatchRuns) + " Runs", 30, myDefaultColor, TextAnchor.LowerCenter);
+                    gui.Label(325, 555, 300, 55, "... BY " + (TargetRuns - 1 - CurrentMatchRuns) + " Runs", 30, myDefaultColor, TextAnchor.LowerCenter);
                 }
             }
         }
@@ -498,7 +496,7 @@ public partial class GameManager : MonoBehaviour
                 }
                 else
                 {
-                    gui.Label(325, 555, 300, 55, "... By " + (TargetRuns - CurrentMatchRuns) + " Runs", 30, myDefaultColor, TextAnchor.LowerCenter);
+                    gui.Label(325, 555, 300, 55, "... By " + (TargetRuns - 1 - CurrentMatchRuns) + " Runs", 30, myDefaultColor, TextAnchor.LowerCenter);
                 }
             }
             else
@@ -509,7 +507,7 @@ public partial class GameManager : MonoBehaviour
                 }
                 else
                 {
-                    gui.Label(325, 555, 300, 55, "... BY " + (TargetRuns - CurrentMatchRuns) + " Runs", 30, myDefaultColor, TextAnchor.LowerCenter);
+                    gui.Label(325, 555, 300, 55, "... BY " + (TargetRuns - 1 - CurrentMatchRuns) + " Runs", 30, myDefaultColor, TextAnchor.LowerCenter);
                 }
             }
         }
@@ -529,7 +527,7 @@ public partial class GameManager : MonoBehaviour
                 {
                     wintext = "I won by playing " + Teams_lowerCase[playerTeamIndex] +
                               " team and defeated " + Teams_lowerCase[opponentTeamIndex] +
-                              " by " + (TargetRuns - CurrentMatchRuns) + " runs.";
+                              " by " + (TargetRuns - 1 - CurrentMatchRuns) + " runs.";
                 }
             }
             else
@@ -543,7 +541,7 @@ public partial class GameManager : MonoBehaviour
                 else
                 {
                     wintext = "I lost by playing " + Teams_lowerCase[playerTeamIndex] + " team and  " + Teams_lowerCase[opponentTeamIndex] +
-                              " Won by " + (TargetRuns - CurrentMatchRuns) + " runs.";
+                              " Won by " + (TargetRuns - 1 - CurrentMatchRuns) + " runs.";
                 }
             }
         }
@@ -561,7 +559,7 @@ public partial class GameManager : MonoBehaviour
                 else
                 {
                     wintext = "I won by playing " + Teams_lowerCase[TournamentplayerTeamIndex] + " team and defeated " +
-                              Teams_lowerCase[TournamentOppenentTeamIndex] + " by " + (TargetRuns - CurrentMatchRuns) + " runs.";
+                              Teams_lowerCase[TournamentOppenentTeamIndex] + " by " + (TargetRuns - 1 - CurrentMatchRuns) + " runs.";
                 }
             }
             else
@@ -575,7 +573,7 @@ public partial class GameManager : MonoBehaviour
                 {
                     wintext = "I lost by playing " + Teams_lowerCase[TournamentplayerTeamIndex] +
                               " team and  " + Teams_lowerCase[TournamentOppenentTeamIndex] + " Won by " +
-                              (TargetRuns - CurrentMatchRuns) + " runs.";
+                              (TargetRuns - 1 - CurrentMatchRuns) + " runs.";
                 }
             }
         }

@@ -302,9 +302,9 @@ public partial class GameManager : MonoBehaviour
 
 		if(Screen.width > 1024)
 		{
-			// Only the size scales against the 960x640 reference, and the offset stays fixed. At
-			// 1280x720 the zone is 760 wide (570*1280/960) and 461.25 high (410*720/640).
-			touchZone = new Rect(700,244,570*Screen.width/960f,410 *Screen.height/640f);
+			// Offset and size scale against the 960x640 reference. At 1280x720 the zone starts at
+			// (408, 137.25) and is 760 wide (570*1280/960) and 461.25 high (410*720/640).
+			touchZone = new Rect(306*Screen.width/960f,122*Screen.height/640f,570*Screen.width/960f,410 *Screen.height/640f);
 
 		}
 		else

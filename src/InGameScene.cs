@@ -110,7 +110,7 @@ public static partial class Program
 		Umpire ump = umpire.AddComponent<Umpire>();
 		ump.animationClip = Clips("Umpire_", Enum.GetNames(typeof(UMPIRE_DECISION)), 1.5f);
 		Anim(umpire, ump.animationClip);
-		ump.idleAnimationSpeed = 1f;
+		ump.animationSpeed = ump.idleAnimationSpeed = 1f;
 		ump.IdlePosition = umpire.transform;
 
 		// The bowler, and the fielder he turns into after his follow-through.

@@ -408,14 +408,14 @@ public class InGamecontroller : MonoBehaviour {
 					}
 				}
 			}
+		}
 
-			if(BatsmanScript.SharedInstance.BatsmanObject.BatsmanRuns == 50 || BatsmanScript.SharedInstance.BatsmanObject.BatsmanRuns == 100){
-				
-				if(GameManager.m_CurrentAdtype == GameManager.AdType.ADMOB){
-					AdmobManager.ShowInterstitialForAds(AdmobManager.EventPosition.HALF_CENTURY);
-				}else if(GameManager.m_CurrentAdtype==GameManager.AdType.VMAX){
-					VMaxManager.ShowAd(VMaxManager.AdType.INTERSTIAL);
-				}
+		if(BatsmanScript.SharedInstance.BatsmanObject.BatsmanRuns == 50 || BatsmanScript.SharedInstance.BatsmanObject.BatsmanRuns == 100){
+			
+			if(GameManager.m_CurrentAdtype == GameManager.AdType.ADMOB){
+				AdmobManager.ShowInterstitialForAds(AdmobManager.EventPosition.HALF_CENTURY);
+			}else if(GameManager.m_CurrentAdtype==GameManager.AdType.VMAX){
+				VMaxManager.ShowAd(VMaxManager.AdType.INTERSTIAL);
 			}
 		}
 		if(goodBallCnt>0){
@@ -1332,7 +1332,7 @@ public class InGamecontroller : MonoBehaviour {
 		}else{
 			for(int i=0, j= Store.SharedInstance.StoreBowlingUnLockList.Count; i < j; i++){
 				int imgInd = (int)Store.SharedInstance.StoreBowlingUnLockList[i]*2;
-				if(gui.Button(895-i*55+5,96,55,55, (IMAGE_TYPE)(137+imgInd),(IMAGE_TYPE)(isSelectPowerUp ?137+imgInd:137+imgInd),false,null,string.Empty)){
+				if(gui.Button(895-i*55+5,96,55,55, (IMAGE_TYPE)(137+imgInd),(IMAGE_TYPE)(isSelectPowerUp ?138+imgInd:137+imgInd),false,null,string.Empty)){
 					if(isSelectPowerUp){
 						isSelectPowerUp = false;
 						enableStorePower((STORE)((int)Store.SharedInstance.StoreBowlingUnLockList[i]) );

@@ -72,7 +72,6 @@ public class Umpire : MonoBehaviour {
 
     case UMPIRE_DECISION.IDLE:
       {
-        animationSpeed = idleAnimationSpeed;
         // The return-to-bowler step starts only when idling after a decision.
         if (InGamecontroller.SharedInstance.currentState == INGAME_STATES.UMPIRE_DECISION)
           InvokeRepeating("OnIdleDecisionComplete", 0.1f, 0.1f);
@@ -233,7 +232,7 @@ public class Umpire : MonoBehaviour {
     }
     // The clip array is indexed by the enum value, so its order must match UMPIRE_DECISION, with
     // one clip per decision, including ones with no case body.
-    animaton[animationClip[(int)currentDecision].name].speed = animationSpeed;
+    animaton[animationClip[(int)currentDecision].name].speed = (currentDecision == UMPIRE_DECISION.IDLE) ? idleAnimationSpeed : animationSpeed;
     animaton.CrossFade(animationClip[(int)currentDecision].name);
 
     // The HUD stays hidden for any call other than IDLE.
@@ -359,12 +358,11 @@ public class Umpire : MonoBehaviour {
         else
           InGamecontroller.SharedInstance.setCurrentInGameStateTo((BatsmanScript.SharedInstance.BatsmanObject.outStatus == "Bowled out")?INGAME_STATES.ADJUST_SPAWN_BATSMAN:INGAME_STATES.SPAWN_BATSMAN);
       }
-    }
-    else {
-      setUmpireDecisionTo(UMPIRE_DECISION.IDLE);
-    }
+      else {
+        setUmpireDecisionTo(UMPIRE_DECISION.IDLE);
+      }
     
-    CancelInvoke("OnFreeHitDecisionComplete");
-
+      CancelInvoke("OnFreeHitDecisionComplete");
+    }
   }
 }

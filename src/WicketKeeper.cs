@@ -118,8 +118,9 @@ public class WicketKeeper : MonoBehaviour {
 					Effects.SharedInstance.DisplayEffect(EFFECTS.EFFECT_FREE_HITS);
 					Umpire.SharedInstance.setUmpireDecisionTo (UMPIRE_DECISION.NO_BALL);
 				}
-				else if((!BallScript.SharedInstance.isHitToBat && !BallScript.SharedInstance.isHitToBody 
-				        && !(InGamecontroller.SharedInstance.use_Power_BallMadUmpire)) || (InGamecontroller.SharedInstance.use_Power_BatMadUmpire))
+				// A wide already called (isWideBall) is not called a second time.
+				else if(!BallScript.SharedInstance.isWideBall && ((!BallScript.SharedInstance.isHitToBat && !BallScript.SharedInstance.isHitToBody 
+				        && !(InGamecontroller.SharedInstance.use_Power_BallMadUmpire)) || (InGamecontroller.SharedInstance.use_Power_BatMadUmpire)))
 					Umpire.SharedInstance.setUmpireDecisionTo (UMPIRE_DECISION.WIDE);
 				break;
 			
@@ -199,9 +200,7 @@ public class WicketKeeper : MonoBehaviour {
 
 	void RunTowardsStump() {
 		transform.position=Vector3.MoveTowards(transform.position,new Vector3(StumpPosition.position.x, 0f, StumpPosition.position.z),RunSpeeed*Time.deltaTime);
-		// This compares with the full StumpPosition while the target above has Y forced to 0, so
-		// it is reached only when StumpPosition also lies at Y 0.
-		if(transform.position==StumpPosition.position) setCurrentStateTo(WICKET_KEEPER_STATES.IDLE);
+		if(transform.position==new Vector3(StumpPosition.position.x, 0f, StumpPosition.position.z)) setCurrentStateTo(WICKET_KEEPER_STATES.IDLE);
 	}
 
 	
@@ -255,7 +254,7 @@ public class WicketKeeper : MonoBehaviour {
 				if(relativePosition.x > 0f) 
 					setCurrentStateTo(WICKET_KEEPER_STATES.CATCH_RIGHT);
 				else if(BallScript.SharedInstance.isWideBall){
-					setCurrentStateTo(WICKET_KEEPER_STATES.DIVE_RIGHT);
+					setCurrentStateTo(WICKET_KEEPER_STATES.DIVE_LEFT);
 				}
 				else
 					setCurrentStateTo(WICKET_KEEPER_STATES.CATCH_LEFT);

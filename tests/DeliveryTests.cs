@@ -45,7 +45,11 @@ public class DeliveryTests : MatchRun
 		Assert.Equal(1, striker.BatsmanRuns);
 		// The throw-in ends the ball; after an odd run the other batsman faces.
 		Fielder fielder = System.Array.Find(Object.FindObjectsOfType<Fielder>(), f => f.activate);
-		Run("touch " + fielder.name + " Ball", "wait 1.5", "touch Ball WK_catchPos", "wait 3");
+		// Once thrown, the ball is no longer drawn in the fielder's hand as well.
+		Run("touch " + fielder.name + " Ball", "wait 0.8");
+		Assert.True(BallScript.SharedInstance.isBallThrownAtWeeketKeeper);
+		Assert.False(fielder.ballPosition.GetComponent<Renderer>().enabled);
+		Run("wait 0.7", "touch Ball WK_catchPos", "wait 3");
 		Assert.Equal(INGAME_STATES.SHOW_PITCH, Match.currentState);
 		Assert.NotSame(striker, BatsmanScript.SharedInstance.BatsmanObject);
 		Assert.Empty(Engine.Errors);
@@ -105,6 +109,26 @@ public class DeliveryTests : MatchRun
 	}
 
 	[Fact]
+	public void AHighBallReachingAFielderIsCaught()
+	{
+		Bowl(480, 300, 0.3f);
+		Run("collide Ball Ground", "wait 0.05", "touch Ball Bat", "leave Ball Fielder_DeadZone", "wait 1.2");
+		Fielder fielder = System.Array.Find(Object.FindObjectsOfType<Fielder>(), f => f.activate);
+		BallScript.SharedInstance.transform.position = fielder.transform.position + Vector3.up * 27;
+		Run("touch " + fielder.name + " Ball", "wait 4");
+		Assert.Equal("Caught out", BatsmanScript.SharedInstance.BatsmanObject.outStatus);
+		Assert.Equal(1, Match.WicketCount);
+	}
+
+	[Fact]
+	public void AfterABodyHitTheKeepersTakeStopsTheAIRun()
+	{
+		Bowl(480, 300, 0.3f);
+		Run("collide Ball Ground", "collide Ball BatsMan", "wait 0.3", "touch Ball Wk_Body", "wait 0.8");
+		Assert.False(Match.AIRunDecision);
+	}
+
+	[Fact]
 	public void RunsStopAtFourAndAnOddRunChangesStrike()
 	{
 		Bowl(480, 300, 0.3f);
@@ -118,10 +142,10 @@ public class DeliveryTests : MatchRun
 	}
 
 	// The AI hits and runs; the fielder's throw reaches the keeper, with the striker still out of
-	// his ground or, when `home`, back in it.
-	bool ThrowInRunsOut(bool home)
+	// his ground or, when `home`, back in it. A `meter` past the red line makes it a no-ball.
+	bool ThrowInRunsOut(bool home, float meter = 0.3f)
 	{
-		Bowl(480, 300, 0.3f);
+		Bowl(480, 300, meter);
 		Run("collide Ball Ground", "wait 0.05", "touch Ball Bat", "leave Ball Fielder_DeadZone", "wait 1.2");
 		Assert.False(BatsmanScript.SharedInstance.insideCrease);
 		if (home)
@@ -139,5 +163,19 @@ public class DeliveryTests : MatchRun
 		Engine.Reset();
 		Engine.LoadScene("MainMenu");
 		Assert.False(ThrowInRunsOut(true));
+	}
+
+	[Fact]
+	public void ARunOutOffANoBallSendsTheBatsmanOffAfterTheFreeHitCall()
+	{
+		Assert.True(ThrowInRunsOut(false, 1.2f));
+		Run("wait 6");
+		Assert.Equal(UMPIRE_DECISION.FREE_HIT, Umpire.SharedInstance.currentDecision);
+		Run("wait 20");
+		Assert.Equal(GAME_STATE.BATSMAN_SELECT_SCREEN, GameStates.currentState);
+		Run("click 914 594", "wait 3");
+		Assert.Equal(INGAME_STATES.SHOW_PITCH, Match.currentState);
+		Assert.False(BatsmanScript.SharedInstance.isBatsManOut);
+		Assert.True(Match.isFreeHit);
 	}
 }

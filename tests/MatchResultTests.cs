@@ -149,7 +149,7 @@ public class MatchResultTests : MatchPlay
 		Assert.Equal(GAME_STATE.GAME_DECISION, GameStates.currentState);
 		Assert.Equal(3, Match.NoOfOversDone);
 		Assert.True(Shows("tex TEX_WIN"));
-		Assert.True(Shows("label 325 555 300 55 ... By " + (3 - Match.CurrentMatchRuns) + " Runs"));
+		Assert.True(Shows("label 325 555 300 55 ... By " + (2 - Match.CurrentMatchRuns) + " Runs"));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -175,7 +175,7 @@ public class MatchResultTests : MatchPlay
 		StartMatch(BattingOnly);
 		Play(Dot, Dot);
 		Assert.True(Shows("tex TEX_LOSE"));
-		Assert.True(Shows("label 325 555 300 55 ... BY " + (Match.TargetRuns - Match.CurrentMatchRuns) + " Runs"));
+		Assert.True(Shows("label 325 555 300 55 ... BY " + (Match.TargetRuns - 1 - Match.CurrentMatchRuns) + " Runs"));
 		Assert.True(Shows("label 695 22 350 75 COINS EARNED : 0"));
 		Assert.Equal(before + earned, PlayerPrefs.GetInt("TotalCoinsEarned"));
 		Assert.Empty(Engine.Errors);
