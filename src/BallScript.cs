@@ -137,7 +137,7 @@ public class BallScript : MonoBehaviour
 
     public Transform getBallTransform()
     {
-        return base.transform;
+        return transform;
     }
 
     private void FixedUpdate()
@@ -148,27 +148,27 @@ public class BallScript : MonoBehaviour
         {
             this.isBallGrounded = false;
             this.isHitToBoundaryLine = false;
-            Vector3 a;
+            Vector3 direction;
             if (InGamecontroller.SharedInstance.use_Power_FireBall)
             {
                 // Looked up by name on every fireball launch; a missing "FireBallHitPoint" object
                 // throws here.
                 this.FireBallHitPoint = GameObject.Find("FireBallHitPoint").transform;
-                base.transform.LookAt(this.FireBallHitPoint);
-                a = this.FireBallHitPoint.position - base.transform.position;
+                transform.LookAt(this.FireBallHitPoint);
+                direction = this.FireBallHitPoint.position - transform.position;
                 // The force grows with the distance to the hit point, since the direction vector
                 // is not normalized.
-                base.transform.GetComponent<Rigidbody>().AddForce((float)this.bowlingSpeed * a * Time.deltaTime, ForceMode.VelocityChange);
+                transform.GetComponent<Rigidbody>().AddForce(this.bowlingSpeed * direction * Time.deltaTime, ForceMode.VelocityChange);
             }
             else
             {
-                base.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
+                transform.rotation = Quaternion.Euler(0f, 0f, 0f);
                 // Pitch is -18 / (5 - length type) in integer division, e.g. type 0 gives -3 and
                 // type 2 gives -6 degrees; a length type of 5 divides by zero. Yaw is the spin
                 // direction times the bowler's spin offset.
-                base.transform.rotation = Quaternion.Euler(-18 / (5 - (int)BallIndicatorScript.SharedInstance.ballLenghtType), BallIndicatorScript.SharedInstance.getSpinDirection() * this.spinOffset[(int)BowlerScript.SharedInstance.bowlerType], base.transform.rotation.eulerAngles.z);
-                a = base.transform.forward;
-                base.transform.GetComponent<Rigidbody>().AddForce((float)this.bowlingSpeed * a * this.BounceSpeed[(int)BowlerScript.SharedInstance.bowlerType], ForceMode.VelocityChange);
+                transform.rotation = Quaternion.Euler(-18 / (5 - (int)BallIndicatorScript.SharedInstance.ballLenghtType), BallIndicatorScript.SharedInstance.getSpinDirection() * this.spinOffset[(int)BowlerScript.SharedInstance.bowlerType], transform.rotation.eulerAngles.z);
+                direction = transform.forward;
+                transform.GetComponent<Rigidbody>().AddForce(this.bowlingSpeed * direction * this.BounceSpeed[(int)BowlerScript.SharedInstance.bowlerType], ForceMode.VelocityChange);
             }
             BatsmanScript.SharedInstance.BallTriggerEvent();
             if (!InGamecontroller.SharedInstance.isPlayerBatting)
@@ -182,15 +182,15 @@ public class BallScript : MonoBehaviour
         }
         else if (this.useTranslate == 1)
         {
-            base.transform.LookAt(this.target);
+            transform.LookAt(this.target);
             // While in flight the ball is moved by Translate toward the cursor, not by the
             // rigidbody, so physics forces do not steer it.
-            base.transform.Translate(this.transLateSpeed[(int)BowlerScript.SharedInstance.bowlerType] * Vector3.forward * Time.deltaTime);
+            transform.Translate(this.transLateSpeed[(int)BowlerScript.SharedInstance.bowlerType] * Vector3.forward * Time.deltaTime);
             this.moveAccuracyBall = true;
         }
         // Ends the vampire power once the ball has nearly stopped, with speed in the band (0.1,
         // 0.2].
-        if (this.useTranslate == -1 && InGamecontroller.SharedInstance.use_Power_VampireBatsMan && base.GetComponent<Rigidbody>().velocity.magnitude > 0.1f && base.GetComponent<Rigidbody>().velocity.magnitude <= 0.2f)
+        if (this.useTranslate == -1 && InGamecontroller.SharedInstance.use_Power_VampireBatsMan && GetComponent<Rigidbody>().velocity.magnitude > 0.1f && GetComponent<Rigidbody>().velocity.magnitude <= 0.2f)
         {
             InGamecontroller.SharedInstance.use_Power_VampireBatsMan = false;
         }
@@ -198,14 +198,14 @@ public class BallScript : MonoBehaviour
         // isBallThrownAtWeeketKeeper.
         if (this.isBallThrownAtWeeketKeeper)
         {
-            this.LobTrajectory(base.transform, this.WicketKeeperGlovesPosition);
+            this.LobTrajectory(transform, this.WicketKeeperGlovesPosition);
             this.setRendererON();
         }
         // A caught ball is pinned to the gloves and hidden; it takes priority over fielder
         // activation in the same step.
         if (this.isBallAtWicketKeeper)
         {
-            base.transform.position = this.WicketKeeperGlovesPosition.position;
+            transform.position = this.WicketKeeperGlovesPosition.position;
             this.setRendererOff();
             Fielder.MoveBowlerTowardBall = false;
         }
@@ -220,9 +220,9 @@ public class BallScript : MonoBehaviour
     {
         // The shadow follows the ball's x and z but keeps its own height, so it stays on the
         // ground.
-        this.shadowPosition.x = base.transform.position.x;
+        this.shadowPosition.x = transform.position.x;
         this.shadowPosition.y = this.ballShadow.position.y;
-        this.shadowPosition.z = base.transform.position.z;
+        this.shadowPosition.z = transform.position.z;
         this.ballShadow.position = this.shadowPosition;
         if (this.moveAccuracyBall)
         {
@@ -233,28 +233,28 @@ public class BallScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes the nearest non-null accuracy transform. If the array is empty or all null, num2 stays
-    /// -1 and reading the label throws.
+    /// Takes the nearest non-null accuracy transform. If the array is empty or all null,
+    /// nearestIndex stays -1 and reading the label throws.
     /// </summary>
     public void setShotAccuracyType()
     {
-        float num = float.PositiveInfinity;
-        int num2 = -1;
+        float nearestDistance = float.PositiveInfinity;
+        int nearestIndex = -1;
         for (int i = 0; i < this.shotAccuracyTypes.Length; i++)
         {
             if (this.shotAccuracyTypes[i] != null)
             {
-                float num3 = Vector3.Distance(this.shotAccuracyTypes[i].transform.position, this.Accuracy_Ball.position);
-                if (num3 < num)
+                float distance = Vector3.Distance(this.shotAccuracyTypes[i].transform.position, this.Accuracy_Ball.position);
+                if (distance < nearestDistance)
                 {
-                    num = num3;
-                    num2 = i;
+                    nearestDistance = distance;
+                    nearestIndex = i;
                 }
             }
         }
         // The array order has to match the SHOT_ACCURACY enum values.
-        this.shotAccuracyType = (SHOT_ACCURACY)num2;
-        this.shotAccuracyLabel = this.shotAccuracyTypes[num2].transform.name;
+        this.shotAccuracyType = (SHOT_ACCURACY)nearestIndex;
+        this.shotAccuracyLabel = this.shotAccuracyTypes[nearestIndex].transform.name;
     }
 
     private IEnumerator ActivateBowlerAsFielder()
@@ -263,10 +263,10 @@ public class BallScript : MonoBehaviour
         // not caught, thrown, on the stumps, and the batsman is not out.
         yield return new WaitForSeconds(1.2f);
         WicketKeeper.SharedInstance.runFlag = true;
-        if (!Fielder.fieldingActivated && !base.transform.GetComponent<Rigidbody>().isKinematic && !this.isBallAtWicketKeeper && !BatsmanScript.SharedInstance.isBatsManOut && !this.isBallThrownAtWeeketKeeper && !this.ishitToStump)
+        if (!Fielder.fieldingActivated && !transform.GetComponent<Rigidbody>().isKinematic && !this.isBallAtWicketKeeper && !BatsmanScript.SharedInstance.isBatsManOut && !this.isBallThrownAtWeeketKeeper && !this.ishitToStump)
         {
             Fielder.MoveBowlerTowardBall = true;
-            base.StopCoroutine("AIRunDelay");
+            StopCoroutine("AIRunDelay");
             InGamecontroller.SharedInstance.AIRunDecision = false;
             InGamecontroller.SharedInstance.use_Power_VampireBatsMan = false;
         }
@@ -286,7 +286,7 @@ public class BallScript : MonoBehaviour
         this.startPos = Vector3.zero;
         // Kinematic until the next delivery, so setBallVelocitToZero skips its velocity write
         // until then.
-        base.transform.GetComponent<Rigidbody>().isKinematic = true;
+        transform.GetComponent<Rigidbody>().isKinematic = true;
         this.BallCursor.GetChild(0).GetComponent<Renderer>().enabled = true;
         this.speed = this.tempSpeed;
         Fielder.fieldingActivated = false;
@@ -296,19 +296,19 @@ public class BallScript : MonoBehaviour
         this.batBodyConflict = false;
         if (BowlerScript.SharedInstance != null)
         {
-            base.transform.position = BowlerScript.SharedInstance.BallReleasePosition.position;
+            transform.position = BowlerScript.SharedInstance.BallReleasePosition.position;
         }
     }
 
     public void setRendererOff()
     {
-        base.transform.GetComponent<Renderer>().enabled = false;
+        transform.GetComponent<Renderer>().enabled = false;
         this.ballShadow.GetComponent<Renderer>().enabled = false;
     }
 
     public void setRendererON()
     {
-        base.transform.GetComponent<Renderer>().enabled = true;
+        transform.GetComponent<Renderer>().enabled = true;
         this.ballShadow.GetComponent<Renderer>().enabled = true;
     }
 
@@ -336,7 +336,7 @@ public class BallScript : MonoBehaviour
             if (!this.isBallThrownAtWeeketKeeper && !this.ishitToStump && !this.isBallAtWicketKeeper)
             {
                 this.throwBallOnStump = false;
-                base.transform.GetComponent<Rigidbody>().isKinematic = false;
+                transform.GetComponent<Rigidbody>().isKinematic = false;
                 CameraManager.SharedInstance.setCurrentCameraTypeTo(CAMERA_TYPES.STEADY);
                 // The Ball power forces bowled; otherwise the Bat power, a stumping in progress, a
                 // free hit or a no-ball prevent it.
@@ -349,7 +349,7 @@ public class BallScript : MonoBehaviour
                         Umpire.SharedInstance.setUmpireDecisionAfter(UMPIRE_DECISION.OUT, 1.2f);
                     }
                     // Both branches pick BOWLED, so the random draw does not change the clip.
-                    MySound.playCommentary((UnityEngine.Random.Range(0, 100) >= 50) ? SOUND_CLIP.BOWLED : SOUND_CLIP.BOWLED, base.transform, false);
+                    MySound.playCommentary((UnityEngine.Random.Range(0, 100) >= 50) ? SOUND_CLIP.BOWLED : SOUND_CLIP.BOWLED, transform, false);
                     WicketKeeper.SharedInstance.setCurrentStateTo(WICKET_KEEPER_STATES.APPEAL);
                 }
                 else if (InGamecontroller.SharedInstance.isFreeHit)
@@ -381,34 +381,33 @@ public class BallScript : MonoBehaviour
                 InGamecontroller.SharedInstance.takeRunDecision = true;
                 if (!InGamecontroller.SharedInstance.AIRunDecision)
                 {
-                    base.StartCoroutine("AIRunDelay");
+                    StartCoroutine("AIRunDelay");
                 }
                 if (InGamecontroller.SharedInstance.use_Power_VampireBatsMan)
                 {
-                    float magnitude = base.transform.GetComponent<Rigidbody>().velocity.magnitude;
                     this.setBallVelocitToZero();
                     // Ground index 0 gets 65 percent, later grounds 75; the force is this percent
                     // times bowlingSpeed, e.g. 65 * 100 = 6500.
-                    this.shotPowerPercent = (float)((PlayerPrefs.GetInt("GroundIndex") < 1) ? 65 : 75);
-                    float d = this.shotPowerPercent * (float)this.bowlingSpeed;
+                    this.shotPowerPercent = (PlayerPrefs.GetInt("GroundIndex") < 1) ? 65 : 75;
+                    float force = this.shotPowerPercent * this.bowlingSpeed;
                     // An idle batsman has no shot direction, so a random yaw between 110 and 250
                     // degrees is used instead.
                     if (BatsmanScript.SharedInstance._currentState == new BatsmanScript.CurrentState(BatsmanScript.SharedInstance.idle))
                     {
                         // This helper GameObject exists only to turn a yaw into a direction.
-                        GameObject gameObject = new GameObject();
-                        gameObject.transform.rotation = Quaternion.Euler(0f, (float)UnityEngine.Random.Range(110, 250), 0f);
-                        base.transform.GetComponent<Rigidbody>().AddForce(d * gameObject.transform.forward, ForceMode.Acceleration);
-                        Destroy(gameObject);
+                        GameObject yawHelper = new GameObject();
+                        yawHelper.transform.rotation = Quaternion.Euler(0f, UnityEngine.Random.Range(110, 250), 0f);
+                        transform.GetComponent<Rigidbody>().AddForce(force * yawHelper.transform.forward, ForceMode.Acceleration);
+                        Destroy(yawHelper);
                     }
                     else
                     {
-                        base.transform.GetComponent<Rigidbody>().AddForce(d * BatsmanScript.SharedInstance.shotDirection, ForceMode.Acceleration);
+                        transform.GetComponent<Rigidbody>().AddForce(force * BatsmanScript.SharedInstance.shotDirection, ForceMode.Acceleration);
                     }
                 }
                 this.isHitToBody = true;
                 BatsmanScript.SharedInstance.isEnableSwipeHandler = false;
-                base.StartCoroutine(this.ActivateBowlerAsFielder());
+                StartCoroutine(this.ActivateBowlerAsFielder());
             }
             break;
         }
@@ -426,7 +425,7 @@ public class BallScript : MonoBehaviour
         {
         case "Bat":
         {
-            MySound.playSound(SOUND_CLIP.BALL_HIT, base.transform, false);
+            MySound.playSound(SOUND_CLIP.BALL_HIT, transform, false);
             this.moveAccuracyBall = false;
             this.isBallGrounded = false;
             BatsmanScript.SharedInstance.setShotSpeed = false;
@@ -434,15 +433,14 @@ public class BallScript : MonoBehaviour
             // contacts only update the flags.
             if (!this.isHitToBat)
             {
-                float magnitude = base.transform.GetComponent<Rigidbody>().velocity.magnitude;
                 this.setBallVelocitToZero();
                 if (InGamecontroller.SharedInstance.use_Power_SpringBat)
                 {
-                    this.shotPowerPercent = (float)((PlayerPrefs.GetInt("GroundIndex") < 1) ? 45 : 58);
+                    this.shotPowerPercent = (PlayerPrefs.GetInt("GroundIndex") < 1) ? 45 : 58;
                 }
                 else if (InGamecontroller.SharedInstance.use_Power_VampireBatsMan)
                 {
-                    this.shotPowerPercent = (float)((PlayerPrefs.GetInt("GroundIndex") < 1) ? 65 : 75);
+                    this.shotPowerPercent = (PlayerPrefs.GetInt("GroundIndex") < 1) ? 65 : 75;
                 }
                 else
                 {
@@ -450,14 +448,14 @@ public class BallScript : MonoBehaviour
                     // acceleration along shotDirection.
                     this.shotPowerPercent = 40f;
                 }
-                float d = this.shotPowerPercent * (float)this.bowlingSpeed;
-                base.transform.GetComponent<Rigidbody>().AddForce(d * BatsmanScript.SharedInstance.shotDirection, ForceMode.Acceleration);
+                float force = this.shotPowerPercent * this.bowlingSpeed;
+                transform.GetComponent<Rigidbody>().AddForce(force * BatsmanScript.SharedInstance.shotDirection, ForceMode.Acceleration);
             }
             InGamecontroller.SharedInstance.takeRunDecision = true;
             this.isHitToBat = true;
             this.isHitToBody = false;
             WicketKeeper.SharedInstance.runFlag = true;
-            base.StartCoroutine(this.ActivateBowlerAsFielder());
+            StartCoroutine(this.ActivateBowlerAsFielder());
             break;
         }
         case "Ball_Cursor":
@@ -470,23 +468,23 @@ public class BallScript : MonoBehaviour
             this.moveAccuracyBall = false;
             if (this.isBallThrownAtWeeketKeeper)
             {
-                base.transform.GetComponent<Rigidbody>().isKinematic = true;
+                transform.GetComponent<Rigidbody>().isKinematic = true;
                 this.isBallAtWicketKeeper = true;
                 this.isBallThrownAtWeeketKeeper = false;
             }
             InGamecontroller.SharedInstance.takeRunDecision = false;
-            base.StartCoroutine(this.setInGameState(1.4f, INGAME_STATES.BOWLER_RETURN_BACK));
+            StartCoroutine(this.setInGameState(1.4f, INGAME_STATES.BOWLER_RETURN_BACK));
             break;
         case "Wk_Body":
             this.moveAccuracyBall = false;
-            base.StopCoroutine("AIRunDelay");
+            StopCoroutine("AIRunDelay");
             InGamecontroller.SharedInstance.AIRunDecision = false;
             if (!this.isBallThrownAtWeeketKeeper)
             {
                 this.setBallVelocitToZero();
-                base.transform.GetComponent<Rigidbody>().isKinematic = true;
+                transform.GetComponent<Rigidbody>().isKinematic = true;
                 this.isBallAtWicketKeeper = true;
-                base.StartCoroutine(this.setInGameState(1.4f, INGAME_STATES.BOWLER_RETURN_BACK));
+                StartCoroutine(this.setInGameState(1.4f, INGAME_STATES.BOWLER_RETURN_BACK));
             }
             break;
         case "StadiumBoundary":
@@ -502,8 +500,8 @@ public class BallScript : MonoBehaviour
                     Effects.SharedInstance.DisplayEffectAfter(EFFECTS.EFFECT_4_RUNS, 0.4f);
                     // The four clips are the enum values 11 to 14 and the six clips 15 to 17,
                     // taken in turn by the wrapping indices.
-                    MySound.playCommentary((SOUND_CLIP)(11 + this.FourCommentryIndex), base.transform, false);
-                    base.InvokeRepeating("waitForBallToGround_Four", 0.4f, 0.1f);
+                    MySound.playCommentary(SOUND_CLIP.COMMENTARY_FOUR_ONE + this.FourCommentryIndex, transform, false);
+                    InvokeRepeating("waitForBallToGround_Four", 0.4f, 0.1f);
                     this.FourCommentryIndex++;
                     if (this.FourCommentryIndex >= 4)
                     {
@@ -513,8 +511,8 @@ public class BallScript : MonoBehaviour
                 else
                 {
                     Effects.SharedInstance.DisplayEffectAfter(EFFECTS.EFFECT_6_RUNS, 0.2f);
-                    MySound.playCommentary((SOUND_CLIP)(15 + this.SixCommentryIndex), base.transform, false);
-                    base.InvokeRepeating("waitForBallToGround_Six", 0.1f, 0.1f);
+                    MySound.playCommentary(SOUND_CLIP.COMMENTARY_SIX_ONE + this.SixCommentryIndex, transform, false);
+                    InvokeRepeating("waitForBallToGround_Six", 0.1f, 0.1f);
                     this.SixCommentryIndex++;
                     if (this.SixCommentryIndex >= 3)
                     {
@@ -546,12 +544,12 @@ public class BallScript : MonoBehaviour
             // Ball power.
             if (BatsmanScript.SharedInstance.batsManType == BATSMAN_TYPE.RH_BATSMAN)
             {
-                if (base.transform.position.x >= 1.5f && base.transform.position.x >= BatsmanScript.SharedInstance.transform.position.x && !this.isBallAtWicketKeeper && !this.ishitToStump && !BallIndicatorScript.SharedInstance.isNoBall && !this.isHitToBat && !this.isHitToBody && !InGamecontroller.SharedInstance.use_Power_BallMadUmpire && !this.isBallThrownAtWeeketKeeper)
+                if (transform.position.x >= 1.5f && transform.position.x >= BatsmanScript.SharedInstance.transform.position.x && !this.isBallAtWicketKeeper && !this.ishitToStump && !BallIndicatorScript.SharedInstance.isNoBall && !this.isHitToBat && !this.isHitToBody && !InGamecontroller.SharedInstance.use_Power_BallMadUmpire && !this.isBallThrownAtWeeketKeeper)
                 {
                     Umpire.SharedInstance.setUmpireDecisionTo(UMPIRE_DECISION.WIDE);
                 }
             }
-            if (BatsmanScript.SharedInstance.batsManType == BATSMAN_TYPE.LH_BATSMAN && base.transform.position.x <= -1.5f && base.transform.position.x <= -BatsmanScript.SharedInstance.transform.position.x && !this.isBallAtWicketKeeper && !this.ishitToStump && !BallIndicatorScript.SharedInstance.isNoBall && !this.isHitToBat && !this.isHitToBody && !InGamecontroller.SharedInstance.use_Power_BallMadUmpire && !this.isBallThrownAtWeeketKeeper)
+            if (BatsmanScript.SharedInstance.batsManType == BATSMAN_TYPE.LH_BATSMAN && transform.position.x <= -1.5f && transform.position.x <= -BatsmanScript.SharedInstance.transform.position.x && !this.isBallAtWicketKeeper && !this.ishitToStump && !BallIndicatorScript.SharedInstance.isNoBall && !this.isHitToBat && !this.isHitToBody && !InGamecontroller.SharedInstance.use_Power_BallMadUmpire && !this.isBallThrownAtWeeketKeeper)
             {
                 Umpire.SharedInstance.setUmpireDecisionTo(UMPIRE_DECISION.WIDE);
             }
@@ -578,7 +576,7 @@ public class BallScript : MonoBehaviour
             }
             this.setBallVelocitToZero();
             InGamecontroller.SharedInstance.spawnFielders();
-            base.CancelInvoke("waitForBallToGround_Six");
+            CancelInvoke("waitForBallToGround_Six");
         }
     }
 
@@ -599,7 +597,7 @@ public class BallScript : MonoBehaviour
         }
         this.setBallVelocitToZero();
         InGamecontroller.SharedInstance.spawnFielders();
-        base.CancelInvoke("waitForBallToGround_Four");
+        CancelInvoke("waitForBallToGround_Four");
     }
 
     private IEnumerator AIRunDelay()
@@ -620,7 +618,7 @@ public class BallScript : MonoBehaviour
                 CameraManager.SharedInstance.setCurrentCameraTypeTo(CAMERA_TYPES.SMOOTH_LOOK_AT_BALL);
                 if (!InGamecontroller.SharedInstance.AIRunDecision)
                 {
-                    base.StartCoroutine("AIRunDelay");
+                    StartCoroutine("AIRunDelay");
                 }
             }
             Fielder.fieldingActivated = true;
@@ -648,9 +646,9 @@ public class BallScript : MonoBehaviour
 
     public void setBallVelocitToZero()
     {
-        if (!base.transform.GetComponent<Rigidbody>().isKinematic)
+        if (!transform.GetComponent<Rigidbody>().isKinematic)
         {
-            base.transform.GetComponent<Rigidbody>().velocity = Vector3.zero;
+            transform.GetComponent<Rigidbody>().velocity = Vector3.zero;
         }
     }
 
@@ -667,7 +665,7 @@ public class BallScript : MonoBehaviour
         objectTrans.position = Vector3.Lerp(this.startPos, target.position, this.lerpPos);
         // A sine arc adds trajectoryHeight at the midpoint, e.g. lerp 0.5 lifts the ball 10 units
         // over the straight line, and nothing at either end.
-        objectTrans.position = new Vector3(objectTrans.position.x, objectTrans.position.y + this.trajectoryHeight * Mathf.Sin(this.lerpPos * 3.14159274f), objectTrans.position.z);
+        objectTrans.position = new Vector3(objectTrans.position.x, objectTrans.position.y + this.trajectoryHeight * Mathf.Sin(this.lerpPos * Mathf.PI), objectTrans.position.z);
     }
 
     public void setNearLobTrajectoryVariables(float Speed, float TrajectoryHeight)

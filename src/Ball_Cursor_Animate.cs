@@ -37,17 +37,13 @@ public class Ball_Cursor_Animate : MonoBehaviour
 	{
 		// Frame = time * fps mod totalCells; with 5 columns frame 7 is column 2, row 1 from the
 		// top, since the V offset counts down from 1.
-		int num = (int)(Time.time * (float)fps);
-		num %= totalCells;
-		float x = 1f / (float)colCount;
-		float y = 1f / (float)rowCount;
-		Vector2 vector = new Vector2(x, y);
-		int num2 = num % colCount;
-		int num3 = num / colCount;
-		float x2 = (float)(num2 + colNumber) * vector.x;
-		float y2 = 1f - vector.y - (float)(num3 + rowNumber) * vector.y;
-		Vector2 value = new Vector2(x2, y2);
-		base.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", value);
-		base.GetComponent<Renderer>().material.SetTextureScale("_MainTex", vector);
+		int frame = (int)(Time.time * fps);
+		frame %= totalCells;
+		Vector2 cellSize = new Vector2(1f / colCount, 1f / rowCount);
+		int column = frame % colCount;
+		int row = frame / colCount;
+		Vector2 cellOffset = new Vector2((column + colNumber) * cellSize.x, 1f - cellSize.y - (row + rowNumber) * cellSize.y);
+		GetComponent<Renderer>().material.SetTextureOffset("_MainTex", cellOffset);
+		GetComponent<Renderer>().material.SetTextureScale("_MainTex", cellSize);
 	}
 }

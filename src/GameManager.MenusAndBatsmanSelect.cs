@@ -225,11 +225,11 @@ public partial class GameManager : MonoBehaviour {
 		if(PlayerPrefs.GetInt("isPlayerBatting")==0) {
 			if (Screen.width == 2048)
 			{
-				gui.DrawTexture(2, 12, 88, 67, (IMAGE_TYPE) ((int)IMAGE_TYPE.TEX_DELHI_BG + opponentTeamIndex));
+				gui.DrawTexture(2, 12, 88, 67, IMAGE_TYPE.TEX_DELHI_BG + opponentTeamIndex);
 			}
 			else
 			{
-				gui.DrawTexture(2, 12, 88, 67, (IMAGE_TYPE) ((int)IMAGE_TYPE.TEX_DELHI_BG + opponentTeamIndex));
+				gui.DrawTexture(2, 12, 88, 67, IMAGE_TYPE.TEX_DELHI_BG + opponentTeamIndex);
 			}
 			gui.BeginGroup(97, 37, 214, 24, string.Empty);
 			gui.DrawTexture(0, -24 * opponentTeamIndex, 214, 192, IMAGE_TYPE.TEX_COUNTRY_NAME_LEFT_ALLIGN);
@@ -321,11 +321,11 @@ public partial class GameManager : MonoBehaviour {
 			
 			if (Screen.width == 2048)
 			{
-				gui.DrawTexture(2, 12, 88, 67, (IMAGE_TYPE) ((int)IMAGE_TYPE.TEX_DELHI_BG + playerTeamIndex));
+				gui.DrawTexture(2, 12, 88, 67, IMAGE_TYPE.TEX_DELHI_BG + playerTeamIndex);
 			}
 			else
 			{
-				gui.DrawTexture(2, 12, 88, 67, (IMAGE_TYPE) ((int)IMAGE_TYPE.TEX_DELHI_BG + playerTeamIndex));
+				gui.DrawTexture(2, 12, 88, 67, IMAGE_TYPE.TEX_DELHI_BG + playerTeamIndex);
 			}
 			
 			gui.BeginGroup(97, 37, 214, 24, string.Empty);
@@ -426,11 +426,11 @@ public partial class GameManager : MonoBehaviour {
 			
 			if (Screen.width == 2048)
 			{
-				gui.DrawTexture(2, 12, 73, 67, (IMAGE_TYPE) ((int)IMAGE_TYPE.TEX_DELHI_BG + opponentTeamIndex));
+				gui.DrawTexture(2, 12, 73, 67, IMAGE_TYPE.TEX_DELHI_BG + opponentTeamIndex);
 			}
 			else
 			{
-				gui.DrawTexture(2, 12, 73, 67, (IMAGE_TYPE) ((int)IMAGE_TYPE.TEX_DELHI_BG + opponentTeamIndex));
+				gui.DrawTexture(2, 12, 73, 67, IMAGE_TYPE.TEX_DELHI_BG + opponentTeamIndex);
 			}
 			
 			gui.BeginGroup(97, 37, 214, 24, string.Empty);
@@ -483,11 +483,11 @@ public partial class GameManager : MonoBehaviour {
 			
 			if (Screen.width == 2048)
 			{
-				gui.DrawTexture(2, 12, 88, 67, (IMAGE_TYPE) ((int)IMAGE_TYPE.TEX_DELHI_BG + playerTeamIndex));
+				gui.DrawTexture(2, 12, 88, 67, IMAGE_TYPE.TEX_DELHI_BG + playerTeamIndex);
 			}
 			else
 			{
-				gui.DrawTexture(2, 12, 88, 67, (IMAGE_TYPE) ((int)IMAGE_TYPE.TEX_DELHI_BG + playerTeamIndex));
+				gui.DrawTexture(2, 12, 88, 67, IMAGE_TYPE.TEX_DELHI_BG + playerTeamIndex);
 			}
 			
 			gui.BeginGroup(97, 37, 214, 24, string.Empty);

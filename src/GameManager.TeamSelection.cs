@@ -20,7 +20,7 @@ public partial class GameManager : MonoBehaviour
 		gui.DrawTexture (41, 109, 572, 402, IMAGE_TYPE.TEX_SELECT_TEAM_BG);
 		gui.DrawTexture (620, 109, 302, 402, IMAGE_TYPE.TEX_SELECT_TEAM_OTHERSELCTION_BG);
 		
-		gui.DrawTexture (215, 165, 223, 148, (IMAGE_TYPE)(IMAGE_TYPE.TEX_TEAMSELECT_12 + playerTeamIndex));
+		gui.DrawTexture (215, 165, 223, 148, IMAGE_TYPE.TEX_TEAMSELECT_12 + playerTeamIndex);
 		if (gui.Button(132, 207, 48, 52, IMAGE_TYPE.BTN_BLACK_LEFTARROW_NORMAL, IMAGE_TYPE.BTN_BLACK_LEFTARROW_ACTIVE))
 		{
 			playerTeamIndex--;
@@ -76,7 +76,7 @@ public partial class GameManager : MonoBehaviour
 		}
 
 		
-		gui.DrawTexture (215, 360, 223, 148, (IMAGE_TYPE)(IMAGE_TYPE.TEX_TEAMSELECT_12 + opponentTeamIndex));
+		gui.DrawTexture (215, 360, 223, 148, IMAGE_TYPE.TEX_TEAMSELECT_12 + opponentTeamIndex);
 		if (gui.Button(132, 410, 48, 52, IMAGE_TYPE.BTN_BLACK_LEFTARROW_NORMAL, IMAGE_TYPE.BTN_BLACK_LEFTARROW_ACTIVE))
 		{
 			opponentTeamIndex--;
@@ -470,7 +470,7 @@ public partial class GameManager : MonoBehaviour
 		gui.DrawTexture (185, 104, 590, 433, IMAGE_TYPE.TEX_TOURNAMENT_SELECT_TEAM_BG);
 		gui.DrawTexture(0, 10, 288,56, IMAGE_TYPE.TEX_TOURNAMENT_MYTEAM);
 		gui.DrawTexture(348, 112, 263, 19, IMAGE_TYPE.TEX_SELECT_YOUR_TEAM);
-		gui.DrawTexture(284, 168, 388, 292, (IMAGE_TYPE)(IMAGE_TYPE.TEX_TOURNAMENT_TEAM_0 + TournamentplayerTeamIndex));
+		gui.DrawTexture(284, 168, 388, 292, IMAGE_TYPE.TEX_TOURNAMENT_TEAM_0 + TournamentplayerTeamIndex);
 		if (gui.Button(236, 295, 48, 52, IMAGE_TYPE.BTN_BLACK_LEFTARROW_NORMAL, IMAGE_TYPE.BTN_BLACK_LEFTARROW_ACTIVE))
 		{
 			// Cycles through the tournament teams 0..7 with wrap-around; no team is excluded

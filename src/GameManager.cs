@@ -634,7 +634,7 @@ void Loading()
 			int id = (int)items[i];
 			float rowY = 170 + i * 90;
 			gui.DrawTexture(100, rowY, 760, 80, IMAGE_TYPE.NEW_TEX_STORE_COMMON_STRIP);
-			gui.DrawTexture(115, rowY + 12, 55, 55, (IMAGE_TYPE)(137 + id * 2));
+			gui.DrawTexture(115, rowY + 12, 55, 55, IMAGE_TYPE.BTN_SPRING_BAT_NORMAL + id * 2);
 			gui.Label(190, rowY, 330, 80, StoreProducts[id] + "  x" + PlayerPrefs.GetInt(StoreProducts[id]), 28, myDefaultColor, TextAnchor.MiddleLeft);
 			gui.Label(530, rowY, 160, 80, StorePrices[id] + " COINS", 26, myDefaultColor, TextAnchor.MiddleCenter);
 			if (!store_popup_insufficient_coins && gui.Button(720, rowY + 12, 120, 55, IMAGE_TYPE.NEW_BTN_BUY_NORMAL, IMAGE_TYPE.NEW_BTN_BUY_ACTIVE))
@@ -767,7 +767,7 @@ void Loading()
 		gui.Label(230, 165, 500, 50, "POWER-UPS READY FOR THE RUN-UP", 26, Color.white, TextAnchor.MiddleCenter);
 		for (int i = 0; i < owned.Count; i++)
 		{
-			gui.DrawTexture(300, 225 + i * 60, 55, 55, (IMAGE_TYPE)(137 + (int)owned[i] * 2));
+			gui.DrawTexture(300, 225 + i * 60, 55, 55, IMAGE_TYPE.BTN_SPRING_BAT_NORMAL + (int)owned[i] * 2);
 			gui.Label(370, 225 + i * 60, 340, 55, StoreProducts[(int)owned[i]] + "  x" + PlayerPrefs.GetInt(StoreProducts[(int)owned[i]]), 24, Color.white, TextAnchor.MiddleLeft);
 		}
 		if (gui.Button(418, 420, 124, 55, IMAGE_TYPE.BTN_OK_NORMAL, IMAGE_TYPE.BTN_OK_ACTIVE))

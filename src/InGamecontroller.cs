@@ -1240,7 +1240,7 @@ public class InGamecontroller : MonoBehaviour {
 		   GameManager.SharedInstance.opponentTeamIndex == 0 && !isPlayerBatting){
 			// Portraits exist only for team index 0. They are looked up as IMAGE_TYPE 458 +
 			// PlayerId.
-			gui.DrawTexture(32,489, 132, 112,(IMAGE_TYPE)(458+BatsmanScript.SharedInstance.BatsmanObject.PlayerId));
+			gui.DrawTexture(32,489, 132, 112,IMAGE_TYPE.TEX_GL_PLAYER_1+BatsmanScript.SharedInstance.BatsmanObject.PlayerId);
 		}
 		gui.Label(160,573,500,45,BatsmanScript.SharedInstance.BatsmanObject.Name,19,Color.white);
 		gui.Label(278,573,695,104," " + BatsmanScript.SharedInstance.BatsmanObject.BatsmanRuns ,19,Color.white);
@@ -1248,7 +1248,7 @@ public class InGamecontroller : MonoBehaviour {
 		
 		if(GameManager.SharedInstance.playerTeamIndex == 0 && isPlayerBatting ||
 		   GameManager.SharedInstance.opponentTeamIndex == 0 && !isPlayerBatting){
-			gui.DrawTexture(792,489, 132, 112,(IMAGE_TYPE)(458+BatsmanScript.SharedInstance.RunnerObject.PlayerId));
+			gui.DrawTexture(792,489, 132, 112,IMAGE_TYPE.TEX_GL_PLAYER_1+BatsmanScript.SharedInstance.RunnerObject.PlayerId);
 		}
 		gui.Label(640,573,500,50,BatsmanScript.SharedInstance.RunnerObject.Name,19,Color.white);
 		gui.Label(758,573,695,104," " + BatsmanScript.SharedInstance.RunnerObject.BatsmanRuns ,19,Color.white);
@@ -1314,13 +1314,13 @@ public class InGamecontroller : MonoBehaviour {
 	private void displayStorePowersBtn(){
 		if(isPlayerBatting){
 			for(int i=0, j= Store.SharedInstance.StoreBattingUnLockList.Count; i < j; i++){
-				// Button images are laid out as a pair per store item: normal = 137 + id*2, active
-				// = the next value.
+				// Button images are laid out as a pair per store item: normal = BTN_SPRING_BAT_NORMAL +
+				// id*2, active = the next value.
 				int imgInd = (int)Store.SharedInstance.StoreBattingUnLockList[i]*2;
-				if(gui.Button(895-i*55+5,96,55,55, (IMAGE_TYPE)(137+imgInd),(IMAGE_TYPE)(isSelectPowerUp ?138+imgInd:137+imgInd),false,null,string.Empty)){
+				if(gui.Button(895-i*55+5,96,55,55, IMAGE_TYPE.BTN_SPRING_BAT_NORMAL+imgInd,isSelectPowerUp ?IMAGE_TYPE.BTN_SPRING_BAT_ACTIVE+imgInd:IMAGE_TYPE.BTN_SPRING_BAT_NORMAL+imgInd,false,null,string.Empty)){
 					if(isSelectPowerUp){
 						isSelectPowerUp = false;
-						enableStorePower((STORE)((int)Store.SharedInstance.StoreBattingUnLockList[i]) );
+						enableStorePower(Store.SharedInstance.StoreBattingUnLockList[i]);
 						Store.SharedInstance.StoreBattingUnLockList.RemoveAt(i);
 						// After removing an item, the count is refreshed and the scan restarts so
 						// the loop bounds match the shortened list.
@@ -1332,10 +1332,10 @@ public class InGamecontroller : MonoBehaviour {
 		}else{
 			for(int i=0, j= Store.SharedInstance.StoreBowlingUnLockList.Count; i < j; i++){
 				int imgInd = (int)Store.SharedInstance.StoreBowlingUnLockList[i]*2;
-				if(gui.Button(895-i*55+5,96,55,55, (IMAGE_TYPE)(137+imgInd),(IMAGE_TYPE)(isSelectPowerUp ?138+imgInd:137+imgInd),false,null,string.Empty)){
+				if(gui.Button(895-i*55+5,96,55,55, IMAGE_TYPE.BTN_SPRING_BAT_NORMAL+imgInd,isSelectPowerUp ?IMAGE_TYPE.BTN_SPRING_BAT_ACTIVE+imgInd:IMAGE_TYPE.BTN_SPRING_BAT_NORMAL+imgInd,false,null,string.Empty)){
 					if(isSelectPowerUp){
 						isSelectPowerUp = false;
-						enableStorePower((STORE)((int)Store.SharedInstance.StoreBowlingUnLockList[i]) );
+						enableStorePower(Store.SharedInstance.StoreBowlingUnLockList[i]);
 						Store.SharedInstance.StoreBowlingUnLockList.RemoveAt(i);
 						j = Store.SharedInstance.StoreBowlingUnLockList.Count;
 						i=0;
@@ -1454,7 +1454,7 @@ public class InGamecontroller : MonoBehaviour {
 		gui.DrawTexture(0,0,960,640, IMAGE_TYPE.TEX_COMMON_BG);
 		gui.DrawTexture(153,80,656,482, IMAGE_TYPE.TEX_TARGET_POPUP_BG);
 		// Team picture chosen as IMAGE_TYPE 14 + team index of the side now batting.
-		gui.DrawTexture( 284,168,403,292, (IMAGE_TYPE) (14 + (PlayerPrefs.GetInt("isPlayerBatting")==1?GameManager.SharedInstance.playerTeamIndex:GameManager.SharedInstance.opponentTeamIndex)));
+		gui.DrawTexture( 284,168,403,292, IMAGE_TYPE.TEX_TEAM_JALVENOR_FLAG + (PlayerPrefs.GetInt("isPlayerBatting")==1?GameManager.SharedInstance.playerTeamIndex:GameManager.SharedInstance.opponentTeamIndex));
 		gui.Label(259,497,450,35,"NEED "+TargetRuns+" RUNS TO WIN",34,GameManager.SharedInstance.myDefaultColor,TextAnchor.MiddleCenter);	//NEED 186 RUNS TO WIN
 		if(gui.Button(873,550,85,87,IMAGE_TYPE.BTN_NEXT_NORMAL,IMAGE_TYPE.BTN_NEXT_ACTIVE,false,null,string.Empty)|| gui.isBackKeyPressed){
 			#region Popup
@@ -1546,14 +1546,14 @@ public class InGamecontroller : MonoBehaviour {
 		#region left
 		if(GameManager.SharedInstance.playerTeamIndex == 0 && isPlayerBatting ||
 		   GameManager.SharedInstance.opponentTeamIndex == 0 && !isPlayerBatting){
-			gui.DrawTexture(90,520, 132, 112,(IMAGE_TYPE)(458+GameManager.SharedInstance.BatsManIndex));
+			gui.DrawTexture(90,520, 132, 112,IMAGE_TYPE.TEX_GL_PLAYER_1+GameManager.SharedInstance.BatsManIndex);
 		}
 		gui.Label(225,597,500,45,BatsmanScript.SharedInstance.BatsmanObject.Name,22,Color.white);
-		gui.DrawTexture(436,538, 82,102, (IMAGE_TYPE)(449+(isPlayerBatting? GameManager.SharedInstance.playerTeamIndex : GameManager.SharedInstance.opponentTeamIndex)));
+		gui.DrawTexture(436,538, 82,102, IMAGE_TYPE.TEX_TEAM_INGAME_JALVENOR_FLAG_82x102+(isPlayerBatting? GameManager.SharedInstance.playerTeamIndex : GameManager.SharedInstance.opponentTeamIndex));
 		
 		if(GameManager.SharedInstance.playerTeamIndex == 0 && isPlayerBatting ||
 		   GameManager.SharedInstance.opponentTeamIndex == 0 && !isPlayerBatting){
-			gui.DrawTexture(732,520, 132, 112,(IMAGE_TYPE)(458+GameManager.SharedInstance.RunnerIndex));
+			gui.DrawTexture(732,520, 132, 112,IMAGE_TYPE.TEX_GL_PLAYER_1+GameManager.SharedInstance.RunnerIndex);
 		}
 		gui.Label(590,597,500,50,BatsmanScript.SharedInstance.RunnerObject.Name,22,Color.white);
 		
