@@ -103,8 +103,8 @@ public class BowlerScript : MonoBehaviour
         // from zero or from the current total here.
         if(InGamecontroller.SharedInstance.isPlayerBatting)
         {
-            InGamecontroller.SharedInstance.fourHitCount_serialHitter = 0;
-            InGamecontroller.SharedInstance.fourHitCount_BoundaryBlaster = 0;
+            InGamecontroller.SharedInstance.fourHitCount_BOUNDARY_BLASTER = 0;
+            InGamecontroller.SharedInstance.fourHitCount_SERIAL_HITTER = 0;
             
             InGamecontroller.SharedInstance.sixHitCount_POWER_HITTER =0;
             InGamecontroller.SharedInstance.sixHitCount_ThunderBlade = 0;
@@ -393,9 +393,9 @@ public class BowlerScript : MonoBehaviour
     /// Only fast, medium-fast and spin types have a mark; any other value leaves the position
     /// unchanged.
     /// </summary>
-    public void SetBowlerType(BOWLER_TYPE Type)
+    public void SetBowlerType(BOWLER_TYPE type)
     {
-        bowlerType = Type;
+        bowlerType = type;
 
         switch(bowlerType)
         {

@@ -103,8 +103,8 @@ public class InGamecontroller : MonoBehaviour {
 
 	public int sixHitCount_POWER_HITTER;
 	public int sixHitCount_ThunderBlade;
-	public int fourHitCount_serialHitter;
-	public int fourHitCount_BoundaryBlaster;
+	public int fourHitCount_BOUNDARY_BLASTER;
+	public int fourHitCount_SERIAL_HITTER;
 
 	public bool Check_RAISE_TO_BAT;
 	public bool Check_QUICK_HITTER;
@@ -249,8 +249,8 @@ public class InGamecontroller : MonoBehaviour {
 		THE_WRECKING_BALL_overWicketCount = 0;
 		sixHitCount_POWER_HITTER = 0;
 		sixHitCount_ThunderBlade = 0;
-		fourHitCount_serialHitter = 0;
-		fourHitCount_BoundaryBlaster = 0;
+		fourHitCount_BOUNDARY_BLASTER = 0;
+		fourHitCount_SERIAL_HITTER = 0;
 		HatrickCount = 0;
 
 		TargetRuns = 0;
@@ -281,14 +281,13 @@ public class InGamecontroller : MonoBehaviour {
 	}
 
 	private void loadFielderScripts(){
-		GameObject[] FielderObject = GameObject.FindGameObjectsWithTag("Fielder_Body");
+		GameObject[] fielderObjects = GameObject.FindGameObjectsWithTag("Fielder_Body");
 
 		FieldingIndex = 0;
-		Fielders = new Fielder[FielderObject.Length];
-		for(int i=0;i< FielderObject.Length; i++){
-			Fielders[i] = FielderObject[i].transform.GetComponent<Fielder>();
+		Fielders = new Fielder[fielderObjects.Length];
+		for(int i=0;i< fielderObjects.Length; i++){
+			Fielders[i] = fielderObjects[i].transform.GetComponent<Fielder>();
 		}
-		FielderObject=null;
 	}
 	
 	#endregion UnityInbuilts
@@ -422,7 +421,7 @@ public class InGamecontroller : MonoBehaviour {
 			// TotalBallsBowled is a float, so the division is not integer division. For example,
 			// 33 runs off 3.4 overs gives 33 / 22 * 6 = 9.0.
 			float TotalBallsBowled = (6*NoOfOversDone)+goodBallCnt;
-			RunRate = (float)(CurrentMatchRuns/TotalBallsBowled)*6;	//runs per ball * 6 -> runs per over
+			RunRate = (CurrentMatchRuns/TotalBallsBowled)*6;	//runs per ball * 6 -> runs per over
 		}
 	}
 
@@ -469,13 +468,13 @@ public class InGamecontroller : MonoBehaviour {
 	private void checkForAchievement(){
 		if(isPlayerBatting){//BATTING
 			//4
-			if(fourHitCount_serialHitter >= 3){
+			if(fourHitCount_BOUNDARY_BLASTER >= 3){
 				Achievement.SharedInstance.UnLock(ACHIEVEMENTS.BOUNDARY_BLASTER);
-				fourHitCount_serialHitter = 0;
+				fourHitCount_BOUNDARY_BLASTER = 0;
 			}
-			if(fourHitCount_BoundaryBlaster>=6){
+			if(fourHitCount_SERIAL_HITTER>=6){
 				Achievement.SharedInstance.UnLock(ACHIEVEMENTS.SERIAL_HITTER);
-				fourHitCount_BoundaryBlaster = 0;
+				fourHitCount_SERIAL_HITTER = 0;
 			}
 
 			//6
@@ -625,8 +624,8 @@ public class InGamecontroller : MonoBehaviour {
 		THE_WRECKING_BALL_overWicketCount = 0;
 		sixHitCount_POWER_HITTER = 0;
 		sixHitCount_ThunderBlade = 0;
-		fourHitCount_serialHitter = 0;
-		fourHitCount_BoundaryBlaster = 0;
+		fourHitCount_BOUNDARY_BLASTER = 0;
+		fourHitCount_SERIAL_HITTER = 0;
 		HatrickCount = 0;
 
 		// Set before CurrentMatchRuns is cleared. The chasing side needs one more than the first
@@ -686,13 +685,13 @@ public class InGamecontroller : MonoBehaviour {
 	/// 300.
 	/// </summary>
 	private void calculateCoinsEarned(){
-		int[] runrate = {150,175,200,250,300,350,400,450,500};
+		int[] coinRewards = {150,175,200,250,300,350,400,450,500};
 		if(RunRate <=5 ){
-			CurrentCoinsEarned = runrate[PlayerPrefs.GetInt("DifficultyIndex")*3];
+			CurrentCoinsEarned = coinRewards[PlayerPrefs.GetInt("DifficultyIndex")*3];
 		}else if(RunRate >5 && RunRate <=10 ){
-			CurrentCoinsEarned = runrate[PlayerPrefs.GetInt("DifficultyIndex")*3+1];
+			CurrentCoinsEarned = coinRewards[PlayerPrefs.GetInt("DifficultyIndex")*3+1];
 		}else if(RunRate>10){
-			CurrentCoinsEarned = runrate[PlayerPrefs.GetInt("DifficultyIndex")*3+2];
+			CurrentCoinsEarned = coinRewards[PlayerPrefs.GetInt("DifficultyIndex")*3+2];
 		}
 		// The result screen shows CurrentCoinsEarned as the coins earned.
 		GameManager.SharedInstance.updateTotalcoinsEarned(CurrentCoinsEarned);
@@ -1117,7 +1116,7 @@ public class InGamecontroller : MonoBehaviour {
 		case INGAME_STATES.BATSMAN_ENTERING_GROUND:
 			_currentState = EnteringGroundState;
 			_instance = null;
-			GameObject.FindGameObjectWithTag("Stadium").transform.position = new Vector3(0,0,0);
+			GameObject.FindGameObjectWithTag("Stadium").transform.position = Vector3.zero;
 			BatsmanScript.SharedInstance.BatsmanObject = null;
 			BatsmanScript.SharedInstance.RunnerObject = null;
 

@@ -175,8 +175,8 @@ public class Umpire : MonoBehaviour {
         BatsmanScript.SharedInstance.BatsmanObject.Fours += 1;
         // A boundary keeps the striker on strike.
         BatsmanScript.SharedInstance.isStrikeChanged = false;
-        InGamecontroller.SharedInstance.fourHitCount_serialHitter++;
-        InGamecontroller.SharedInstance.fourHitCount_BoundaryBlaster++;
+        InGamecontroller.SharedInstance.fourHitCount_BOUNDARY_BLASTER++;
+        InGamecontroller.SharedInstance.fourHitCount_SERIAL_HITTER++;
         InvokeRepeating("SixFourDecisionComplete", 0.1f, 0.1f);
       }
       break;

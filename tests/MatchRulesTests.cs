@@ -147,16 +147,16 @@ public class MatchRulesTests : MatchRun
 	[Fact]
 	public void BattingAchievementsInAnOverUnlockAtTheirCounts()
 	{
-		Match.fourHitCount_serialHitter = Match.fourHitCount_BoundaryBlaster = 2;
+		Match.fourHitCount_BOUNDARY_BLASTER = Match.fourHitCount_SERIAL_HITTER = 2;
 		Match.sixHitCount_POWER_HITTER = Match.sixHitCount_ThunderBlade = 2;
 		Match.CurrentMatchRuns = 19;
 		Call("checkForAchievement");
 		Assert.Empty(Unlocked());
-		Match.fourHitCount_serialHitter = Match.sixHitCount_POWER_HITTER = 3;
+		Match.fourHitCount_BOUNDARY_BLASTER = Match.sixHitCount_POWER_HITTER = 3;
 		Match.CurrentMatchRuns = 20;
 		Call("checkForAchievement");
 		Assert.Equal(new[] { ACHIEVEMENTS.BOUNDARY_BLASTER, ACHIEVEMENTS.POWER_HITTER, ACHIEVEMENTS.BALL_BLASTER }, Unlocked());
-		Match.fourHitCount_BoundaryBlaster = Match.sixHitCount_ThunderBlade = 6;
+		Match.fourHitCount_SERIAL_HITTER = Match.sixHitCount_ThunderBlade = 6;
 		Match.CurrentMatchRuns = 30;
 		Call("checkForAchievement");
 		Assert.Contains(ACHIEVEMENTS.SERIAL_HITTER, Unlocked());
