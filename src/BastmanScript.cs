@@ -422,14 +422,14 @@ public class BatsmanScript : MonoBehaviour {
 		
 		// Clips are indexed by the state's enum value, so BatsmanAnimationClips must hold an entry
 		// for every BATSMAN_STATES value that reaches this method.
-		String name = InGamecontroller.SharedInstance.BatsmanAnimationClips[(int)state].name;
-		if (animation_Child[name] == null) {
-			animation_Child.AddClip(InGamecontroller.SharedInstance.BatsmanAnimationClips[(int)state], name);
+		String clipName = InGamecontroller.SharedInstance.BatsmanAnimationClips[(int)state].name;
+		if (animation_Child[clipName] == null) {
+			animation_Child.AddClip(InGamecontroller.SharedInstance.BatsmanAnimationClips[(int)state], clipName);
 		}
 
 
-		animation_Child [name].speed = animationShotSpeed;
-		animation_Child.CrossFade (name);
+		animation_Child [clipName].speed = animationShotSpeed;
+		animation_Child.CrossFade (clipName);
 		shotDirection = objSwipe.getSwipeDirection ();
 
 		if (useBall) {
@@ -438,13 +438,13 @@ public class BatsmanScript : MonoBehaviour {
 			// The follow-through clip for each shot sits 19 places after the shot clip in
 			// BatsmanAnimationClips. Reordering either the enum or the clip array breaks this
 			// pairing.
-			name = InGamecontroller.SharedInstance.BatsmanAnimationClips[(int)state+19].name;
-			if (animation_Child[name] == null) {
-				animation_Child.AddClip(InGamecontroller.SharedInstance.BatsmanAnimationClips[(int)state+19], name);
+			clipName = InGamecontroller.SharedInstance.BatsmanAnimationClips[(int)state+19].name;
+			if (animation_Child[clipName] == null) {
+				animation_Child.AddClip(InGamecontroller.SharedInstance.BatsmanAnimationClips[(int)state+19], clipName);
 			}
 			
-			animation_Child [name].speed = 1f;
-			animation_Child.CrossFadeQueued (name,0.1f);
+			animation_Child [clipName].speed = 1f;
+			animation_Child.CrossFadeQueued (clipName,0.1f);
 		
 			if(!InGamecontroller.SharedInstance.use_Power_FireBall)
 				setDifficultyModeAccuracy();
@@ -680,7 +680,7 @@ public class BatsmanScript : MonoBehaviour {
 			// only against Length, so it depends on no state at index 11 getting this far.
 			shotColliders = new Transform[12];
 
-				for (int i=0; i<11; i++) {
+				for (int i=0; i<Constants.totalNumberOfShots; i++) {
 					shotColliders [i] = GameObject.Find ("Collider - "+(BATSMAN_STATES)i).transform;
 				shotColliders[i].GetComponent<Collider>().enabled = false;
 			}
@@ -717,7 +717,7 @@ public class BatsmanScript : MonoBehaviour {
 	void disableShotColliders ()
 	{
 
-		for (int i=0; i<11; i++) {
+		for (int i=0; i<Constants.totalNumberOfShots; i++) {
 			shotColliders [i].GetComponent<Collider>().enabled = false;
 		}
 		batCollider.GetComponent<Collider>().enabled = false;
@@ -803,10 +803,10 @@ public class BatsmanScript : MonoBehaviour {
 			// Player batting on the easier two settings: a good accuracy (enum values 0 to 2) or
 			// being in the accuracy zone turns on the accuracy collider. On the hardest setting
 			// only PERFECT or the zone counts.
-			case 0:	if((int)BallScript.SharedInstance.shotAccuracyType >= 0 && (int)BallScript.SharedInstance.shotAccuracyType<= 2 || BallScript.SharedInstance.isInAccuracyZone)
+			case 0:	if(BallScript.SharedInstance.shotAccuracyType >= SHOT_ACCURACY.EARLY && BallScript.SharedInstance.shotAccuracyType<= SHOT_ACCURACY.LATE || BallScript.SharedInstance.isInAccuracyZone)
 					AccuracyBatCollider.GetComponent<Collider>().enabled = true;
 					break;
-			case 1:	if((int)BallScript.SharedInstance.shotAccuracyType >= 0 && (int)BallScript.SharedInstance.shotAccuracyType<= 2 || BallScript.SharedInstance.isInAccuracyZone)
+			case 1:	if(BallScript.SharedInstance.shotAccuracyType >= SHOT_ACCURACY.EARLY && BallScript.SharedInstance.shotAccuracyType<= SHOT_ACCURACY.LATE || BallScript.SharedInstance.isInAccuracyZone)
 					AccuracyBatCollider.GetComponent<Collider>().enabled = true;
 					break;
 			case 2:	if(BallScript.SharedInstance.shotAccuracyType ==SHOT_ACCURACY.PERFECT || BallScript.SharedInstance.isInAccuracyZone)

@@ -227,11 +227,10 @@ public static partial class Program
 		controller.RunPositons = new Transform[4];
 		for (int i = 0; i < 4; i++)
 			controller.RunPositons[i] = Obj("RunPosition" + i, new Vector3(i % 2 == 0 ? 1 : -1, 0, i < 2 ? 1 : -21), null, null).transform;
-		string[] batsmanStates = Enum.GetNames(typeof(BATSMAN_STATES));
 		controller.BatsmanAnimationClips = new AnimationClip[(int)BATSMAN_STATES.NONE + 1];
 		foreach (BATSMAN_STATES state in Enum.GetValues(typeof(BATSMAN_STATES)))
 			controller.BatsmanAnimationClips[(int)state] = Clip("Batsman_" + state, state == BATSMAN_STATES.BATSMAN_ENTER_GROUND_TYPE_1 || state == BATSMAN_STATES.BATSMAN_ENTER_GROUND_TYPE_2 ? 4f : 1f);
-		for (int i = 0; i < 11; i++)
+		for (int i = 0; i < Constants.totalNumberOfShots; i++)
 			controller.BatsmanAnimationClips[i + 19] = Clip("Batsman_" + (BATSMAN_STATES)i + "_FollowThrough", 1f);
 		controller.playerMaterial = new Material();
 		controller.playerPropsMaterial = new Material();
@@ -344,7 +343,7 @@ public static partial class Program
 		batsman.LEFT = left;
 		batsman.RIGHT = right;
 		batsman.pos = rig.transform;
-		for (int i = 0; i < 11; i++)
+		for (int i = 0; i < Constants.totalNumberOfShots; i++)
 			Obj("Collider - " + (BATSMAN_STATES)i, rig.transform.position, rig.transform, null).AddComponent<BoxCollider>();
 		Obj("Batt", rig.transform.position + Vector3.up, rig.transform, "Bat").AddComponent<BoxCollider>().isTrigger = true;
 		Obj("Collider - Accuracy BAT", rig.transform.position + Vector3.up, rig.transform, "Bat").AddComponent<BoxCollider>().isTrigger = true;
