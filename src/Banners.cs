@@ -81,7 +81,7 @@ public class Banners : MonoBehaviour
              _currentBanner = umpireDetails;
 			break;
 		}
-		if ((int)currentBanner!=0)
+		if (currentBanner!=BANNERS.NONE)
 		{
 			showBanner = true;
 			playerPlateOffset = 0f;

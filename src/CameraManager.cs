@@ -353,19 +353,14 @@ public class CameraManager : MonoBehaviour
             return;
 
         // Calculate the current rotation angles
-        float wantedRotationAngle = target.eulerAngles.y;
-        float wantedHeight = target.position.y + height;
-
         float currentRotationAngle = transform.eulerAngles.y;
         // The height is fixed at the height field each frame, not target height plus offset, so
         // the camera does not bob with the ball.
-        float currentHeight = wantedHeight;
+        float currentHeight = height;
         
         // Lerps between two values that are both set from distance on entry, so distance stays
         // constant unless currentDistance is changed elsewhere.
         distance = Mathf.Lerp(oldDistance ,currentDistance, distanceDamping * Time.deltaTime);
-
-        currentHeight = height;
 
         // Convert the angle into a rotation
         Quaternion currentRotation = Quaternion.Euler (0, currentRotationAngle, 0);
@@ -389,18 +384,18 @@ public class CameraManager : MonoBehaviour
     /// </summary>
     Transform GetNearestStadiumCamera()
     {
-        float minimumDistace = Mathf.Infinity;
+        float minimumDistance = Mathf.Infinity;
         int indexOfNearestCamera = -1;
         
         for(int i=0;i<Cameras.Length;i++)
         {
             if (Cameras[i] != null)
             {
-                float distance = Vector3.Distance(Cameras[i].transform.position, getBallTransform().position);
+                float ballDistance = Vector3.Distance(Cameras[i].transform.position, getBallTransform().position);
                 
-                if (distance < minimumDistace)
+                if (ballDistance < minimumDistance)
                 {
-                    minimumDistace = distance;
+                    minimumDistance = ballDistance;
                     indexOfNearestCamera = i;
                 }
             }

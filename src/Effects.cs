@@ -17,7 +17,7 @@ public class Effects : MonoBehaviour
     public EFFECTS currentEffect;
     public bool showEffect;
     CurrentState _currentEffect;
-    bool stopcoroutine;
+    bool showDelayedEffect;
 
     #region Duck Anim
 
@@ -67,14 +67,14 @@ public class Effects : MonoBehaviour
     /// </summary>
     public void DisplayEffectAfter(EFFECTS effect, float sec)
     {
-        stopcoroutine = true;
+        showDelayedEffect = true;
         StartCoroutine(EffectWait(effect, sec));
     }
 
     IEnumerator EffectWait(EFFECTS effect, float sec)
     {
         yield return new WaitForSeconds(sec);
-        if (stopcoroutine)
+        if (showDelayedEffect)
         {
             DisplayEffect(effect);
         }
@@ -98,7 +98,7 @@ public class Effects : MonoBehaviour
                 MySound.StopSound(SOUND_CLIP.INGAME_CROWD_MUSIC, InGamecontroller.SharedInstance.transform);
                 MySound.StopSound(SOUND_CLIP.CROWD_MEDIUM, BowlerScript.SharedInstance.transform);
                 MySound.StopSound(SOUND_CLIP.CROWD_MEDIUM, Umpire.SharedInstance.transform);
-                stopcoroutine = false;
+                showDelayedEffect = false;
                 StopAllCoroutines();
 
 
@@ -114,7 +114,7 @@ public class Effects : MonoBehaviour
                 totalcell = (rowCount * colCount);
                 width = Images.getTexture(IMAGE_TYPE.TEX_DUCK_SPRITE).width;
                 height = Images.getTexture(IMAGE_TYPE.TEX_DUCK_SPRITE).height;
-                size = new Vector2((float)width / colCount, (float)height / rowCount);
+                size = new Vector2(width / colCount, height / rowCount);
                 duck_X = 0;
                 waitTime = 0;
                 break;

@@ -189,17 +189,17 @@ public class Fielder : MonoBehaviour {
 		// and not yet picked.
 		if(fieldingActivated && !ballPick && Bowler==null && relativePosition.y <= 30)
 		{
-			Vector3 perpenDiculeVector=new Vector3(Swipe.position.x,0,Swipe.position.z)-new Vector3(Ball.position.x,0,Ball.position.z);
+			Vector3 ballPath=new Vector3(Swipe.position.x,0,Swipe.position.z)-new Vector3(Ball.position.x,0,Ball.position.z);
 			// A fielder starts chasing when the ball's path back toward Swipe lies within 22
 			// degrees of its facing, or when it is already activated.
-			if(Vector3.Angle(perpenDiculeVector,transform.forward) < 22f || activate)
+			if(Vector3.Angle(ballPath,transform.forward) < 22f || activate)
 			{
-				perpenDiculeVector=new Vector3(Ball.position.x,0,Ball.position.z)-new Vector3(Swipe.position.x,0,Swipe.position.z);
-				perpenDiculeVector.Normalize();
+				ballPath=new Vector3(Ball.position.x,0,Ball.position.z)-new Vector3(Swipe.position.x,0,Swipe.position.z);
+				ballPath.Normalize();
 				// The intercept point lies ahead of the ball along its travel direction, at the
 				// fielder-to-ball distance divided by 1.4. For example, a ball 14 units away gives
 				// a point 10 units past the ball.
-				NearPointToBall.position=(new Vector3(Ball.position.x,0,Ball.position.z)+perpenDiculeVector*(Vector3.Distance(new Vector3(Ball.position.x,0,Ball.position.z),transform.position)/1.4f));
+				NearPointToBall.position=(new Vector3(Ball.position.x,0,Ball.position.z)+ballPath*(Vector3.Distance(new Vector3(Ball.position.x,0,Ball.position.z),transform.position)/1.4f));
 				NearPointToBall.LookAt(Ball.transform);
 				activate=true;
 				setFielderDifficultyModeAccuracy();
@@ -339,9 +339,9 @@ public class Fielder : MonoBehaviour {
 			{
 				if(!followBall)
 				{
-					Vector3 perpenDiculeVector=new Vector3(Ball.position.x,0,Ball.position.z)-new Vector3(Swipe.position.x,0,Swipe.position.z);
-					perpenDiculeVector.Normalize();
-					NearPointToBall.position=(new Vector3(Ball.position.x,0,Ball.position.z)+perpenDiculeVector*(Vector3.Distance(new Vector3(Ball.position.x,0,Ball.position.z),transform.position)/1.4f));
+					Vector3 ballPath=new Vector3(Ball.position.x,0,Ball.position.z)-new Vector3(Swipe.position.x,0,Swipe.position.z);
+					ballPath.Normalize();
+					NearPointToBall.position=(new Vector3(Ball.position.x,0,Ball.position.z)+ballPath*(Vector3.Distance(new Vector3(Ball.position.x,0,Ball.position.z),transform.position)/1.4f));
 					transform.LookAt(Ball);
 					transform.eulerAngles=new Vector3(0,transform.eulerAngles.y,transform.eulerAngles.z);
 					transform.localPosition=Vector3.MoveTowards(transform.localPosition, new Vector3(NearPointToBall.position.x,0,NearPointToBall.position.z), RunSpeeed*Time.deltaTime);

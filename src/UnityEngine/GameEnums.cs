@@ -173,9 +173,6 @@ namespace UnityEngine
         EFFECT_RUN_OUT, EFFECT_WIDE, DUCK_ANIMATION
     }
 
-    /// <summary>
-    /// NONE must stay 0: Banners tests (int)currentBanner != 0.
-    /// </summary>
     public enum BANNERS
     {
         NONE, BANNER_OPENING_BATSMEN, BANNER_BATSMAN_DETAILS, BANNER_BOWLER_TO_BATSMAN_DETAILS,
