@@ -111,11 +111,11 @@ public partial class GameManager : MonoBehaviour
 
         }
         
-        // temp ping-pongs between 0 and 0.12, taking 0.48 s each way. The bonus button therefore
+        // pulse ping-pongs between 0 and 0.12, taking 0.48 s each way. The bonus button therefore
         // pulses between 77x95 and about 86x106, for example 77 * 1.12 = 86.24.
-        float temp = Mathf.PingPong(Time.time * 0.25f, 0.12f);
+        float pulse = Mathf.PingPong(Time.time * 0.25f, 0.12f);
 
-        if (gui.Button(7, 493, 77 * (1 + temp), 95 * (1 + temp), IMAGE_TYPE.BTN_BONUSGAME_NORMAL, IMAGE_TYPE.BTN_BONUSGAME_ACTIVE,false) && !video_popup_success)
+        if (gui.Button(7, 493, 77 * (1 + pulse), 95 * (1 + pulse), IMAGE_TYPE.BTN_BONUSGAME_NORMAL, IMAGE_TYPE.BTN_BONUSGAME_ACTIVE,false) && !video_popup_success)
         {
             RGAnalyticsManager.SendEvent("Home_Menu", "spin&win", "", "", "", "", "", "", "", "", "", "", "", "");
             GameStates.SetCurrent_State_TO(GAME_STATE.SPIN_TO_WIN);
@@ -454,9 +454,7 @@ public partial class GameManager : MonoBehaviour
 
         // TempCurrentDate selects the highlighted day, 0 to 6. Any other value matches no case, so
         // no card is highlighted.
-        int temp = PlayerPrefs.GetInt("TempCurrentDate");
-
-        switch (temp)
+        switch (PlayerPrefs.GetInt("TempCurrentDate"))
         {
             case 0:
                 gui.DrawTexture(138, 185, 86, 186, IMAGE_TYPE.TEX_DAILY_BONUS_ACTIVE);

@@ -40,14 +40,14 @@ public partial class GameManager : MonoBehaviour
             // again for the next visit.
             if (selectBowler)
             {
-                ArrayList temp = new ArrayList();
+                ArrayList bowlers = new ArrayList();
                 if (Player_Available == null)
                 {
                     Player_Available = new ArrayList();
                 }
-                // temp holds every team member who has a bowling type, in team order, which is the
-                // same order the rows are drawn in. Player_Available is the subset that may bowl
-                // now.
+                // bowlers holds every team member who has a bowling type, in team order, which is
+                // the same order the rows are drawn in. Player_Available is the subset that may
+                // bowl now.
                 for (int i = 0; i < PlayerTeam.Count; i++)
                 {
                     if (PlayerTeam[i].isBowlerAvailable && PlayerTeam[i].BowlerBowlingType != BOWLER_TYPE.NONE)
@@ -56,22 +56,21 @@ public partial class GameManager : MonoBehaviour
                     }
                     if (PlayerTeam[i].BowlerBowlingType != BOWLER_TYPE.NONE)
                     {
-                        temp.Add(PlayerTeam[i]);
+                        bowlers.Add(PlayerTeam[i]);
                     }
                 }
-                // The position in temp equals the drawn row index, because rows are only drawn for
-                // members with a bowling type. If the first available bowler is the third bowler
-                // listed, the index is 2 and the plate sits at y + 60.
-                BowlerIndex = temp.IndexOf((Player_Details)Player_Available[0]);
+                // The position in bowlers equals the drawn row index, because rows are only drawn
+                // for members with a bowling type. If the first available bowler is the third
+                // bowler listed, the index is 2 and the plate sits at y + 60.
+                BowlerIndex = bowlers.IndexOf(Player_Available[0]);
                 Bowler_Selected_plate_y = y + (BowlerIndex * 30);
                 // BowlerIndex briefly holds a row position, then is replaced by the PlayerId.
                 // Everything after this point treats it as an id.
-                BowlerIndex = ((Player_Details)temp[BowlerIndex]).PlayerId;
+                BowlerIndex = ((Player_Details)bowlers[BowlerIndex]).PlayerId;
                 // Both lists are dropped so the next visit rebuilds them from current
                 // availability.
                 Player_Available.Clear();
                 Player_Available = null;
-                temp = null;
                 selectBowler = false;
             }
             // Both branches draw the same texture with the same rectangle.
@@ -137,7 +136,7 @@ public partial class GameManager : MonoBehaviour
             // input.
             if (selectBowler)
             {
-                ArrayList temp = new ArrayList();
+                ArrayList bowlers = new ArrayList();
                 if (Player_Available == null)
                 {
                     Player_Available = new ArrayList();
@@ -150,16 +149,16 @@ public partial class GameManager : MonoBehaviour
                     }
                     if (OpponentTeam[i].BowlerBowlingType != BOWLER_TYPE.NONE)
                     {
-                        temp.Add(OpponentTeam[i]);
+                        bowlers.Add(OpponentTeam[i]);
                     }
                 }
                 // Random.Range with int bounds excludes the upper bound, so the pick is always an
                 // index from 0 to Count - 1 of the available bowlers.
-                BowlerIndex = temp.IndexOf((Player_Details)Player_Available[UnityEngine.Random.Range(0, Player_Available.Count)]);
+                BowlerIndex = bowlers.IndexOf(Player_Available[UnityEngine.Random.Range(0, Player_Available.Count)]);
                 // The opponent side uses an extra -2 here and draws the plate at -4 instead of
                 // -10, so the plate lands at y + index * 30 - 6.
                 Bowler_Selected_plate_y = y + (BowlerIndex * 30) - 2;
-                BowlerIndex = ((Player_Details)temp[BowlerIndex]).PlayerId;
+                BowlerIndex = ((Player_Details)bowlers[BowlerIndex]).PlayerId;
                 // The chosen bowler's details are applied before play resumes.
                 BowlerScript.SharedInstance.SetBowlerDetailsObject();
                 Player_Available.Clear();
@@ -304,7 +303,7 @@ public partial class GameManager : MonoBehaviour
         }
         // The run rate divides by the overs bowled, so 150 runs all out in 15 overs shows 10.0.
         // Float division by zero gives Infinity or NaN, not an exception.
-        gui.Label(100, 286, 400, 35, "R/R :  " + ((float)InGamecontroller.SharedInstance.CurrentMatchRuns /
+        gui.Label(100, 286, 400, 35, "R/R :  " + (InGamecontroller.SharedInstance.CurrentMatchRuns /
                                                   (InGamecontroller.SharedInstance.NoOfOversDone + InGamecontroller.SharedInstance.goodBallCnt / 6f)).ToString("f1"), 18, myDefaultColor);
         gui.Label(363, 298, 100, 35, "R(B)", 18, myDefaultColor);
         gui.Label(762, 289, 100, 35, "W", 18, myDefaultColor);
@@ -358,7 +357,7 @@ public partial class GameManager : MonoBehaviour
 
         // The required rate is the target over the full match length: 200 / 20 overs shows 10.0.
         gui.Label(101, 477, 400, 35, "Required R/R : " + ((float)(InGamecontroller.SharedInstance.CurrentMatchRuns + 1) /
-                                       (float)InGamecontroller.SharedInstance.TotalOversToPlay).ToString("f1"), 18, myDefaultColor);
+                                       InGamecontroller.SharedInstance.TotalOversToPlay).ToString("f1"), 18, myDefaultColor);
         // The back key acts like Continue on this screen.
         if (gui.Button(872, 551, 84, 86, IMAGE_TYPE.BTN_CONTINUE_NORMAL, IMAGE_TYPE.BTN_CONTINUE_ACTIVE, false, null, string.Empty) || gui.isBackKeyPressed)
         {

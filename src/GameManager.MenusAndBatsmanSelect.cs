@@ -12,13 +12,12 @@ public partial class GameManager : MonoBehaviour {
 	void DoWindow(int windowID) {
 		if(Achievement_Batting_Tab) {
 			Rect WindowPos = new Rect(26,20,649,383);
-			Rect viewRect = new Rect(0, 0, 80, 290 + (numRows - 0) * 60);
+			Rect viewRect = new Rect(0, 0, 80, 290 + numRows * 60);
 			scrollPosition = GUI.BeginScrollView(WindowPos, scrollPosition, viewRect,false,false);
 			
 			// Batting achievements take indices 0 to 12 of AchievementIcons and
 			// AchievementIconsDetail, so both arrays need at least 13 entries here.
-			int TO = 13;
-			for (int i = 0; i < TO; ++i) {
+			for (int i = 0; i < 13; ++i) {
 				Rect rowRect = new Rect(0.0f, i * 82, 514, 53);
 				// Only rows that overlap the visible scroll band are drawn. Rows wholly above or
 				// below the viewport are skipped for this frame.
@@ -59,16 +58,15 @@ public partial class GameManager : MonoBehaviour {
 		{
 		
 			Rect WindowPos = new Rect(26,20,649,383);
-			Rect viewRect = new Rect(0, 0, 80, 290 + (numRows - 0) * 60);
+			Rect viewRect = new Rect(0, 0, 80, 290 + numRows * 60);
 			scrollPosition = GUI.BeginScrollView(WindowPos, scrollPosition, viewRect,false,false);
 	
 			// Bowling achievements are indices 13 to 25. The arrays therefore need at least 26
 			// entries.
-			int TO = 26;
 			// k is the on-screen row (0..12), while i is the array index (13..25). Positions use
 			// k, so the first bowling entry sits at the top of the view.
 			int k=0;
-			for (int i = 13; i < TO; ++i) {
+			for (int i = 13; i < 26; ++i) {
 				Rect rowRect = new Rect(0.0f, k * 82, 514, 53);
 				if (rowRect.yMax >= scrollPosition.y && rowRect.yMin <= scrollPosition.y + WindowPos.height) {
 					
@@ -111,11 +109,11 @@ public partial class GameManager : MonoBehaviour {
 	/// flipped, then moved into list space by adding the scroll offset and removing the margins.
 	/// </summary>
 	int TouchToRowIndex( Vector2 touchPos) {
-		float x = Screen.height-touchPos.y;
-		x = x + scrollPosition.y;
-		x = x - windowMargin.y;
-		x -= listMargin.y;
-		int index = (int)(x / rowSize.y);
+		float listY = Screen.height-touchPos.y;
+		listY = listY + scrollPosition.y;
+		listY = listY - windowMargin.y;
+		listY -= listMargin.y;
+		int index = (int)(listY / rowSize.y);
 		// The index is clamped above at numRows, so it can equal numRows. There is no lower clamp,
 		// so a touch above the list gives 0 or a negative value.
 		index = Mathf.Min(index, numRows);

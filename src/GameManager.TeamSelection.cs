@@ -554,9 +554,7 @@ public partial class GameManager : MonoBehaviour
 				
 				// Keys are built from two single digits, e.g. "GroupTable" + 2 + 3 gives
 				// "GroupTable23", so with i and j below 10 each cell gets its own key.
-				string str = "GroupTable" + i + j;
-				
-				PlayerPrefs.SetInt(str,GroupTable[i,j]);
+				PlayerPrefs.SetInt("GroupTable" + i + j,GroupTable[i,j]);
 			}
 		}
 	}
@@ -566,9 +564,8 @@ public partial class GameManager : MonoBehaviour
 		for (int i = 0; i < 4; i++) {
 			for (int j = 0; j < 4; j++) {
 				
-				string str = "GroupTable" + i + j;
 				// A key that was never saved reads as 0, which matches a freshly reset table.
-				GroupTable[i,j]=PlayerPrefs.GetInt(str);
+				GroupTable[i,j]=PlayerPrefs.GetInt("GroupTable" + i + j);
 			}
 		}
 	}

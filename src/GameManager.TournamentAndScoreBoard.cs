@@ -259,13 +259,13 @@ public partial class GameManager : MonoBehaviour
 		}
 		// The bowling side is always the side that is not batting, so the two indices are derived
 		// together from the same flag.
-		int teamIndex = InGamecontroller.SharedInstance.isPlayerBatting ? playerTeamIndex : opponentTeamIndex;
-		int TeamIndexBowling = InGamecontroller.SharedInstance.isPlayerBatting ? opponentTeamIndex : playerTeamIndex;
+		int battingTeamIndex = InGamecontroller.SharedInstance.isPlayerBatting ? playerTeamIndex : opponentTeamIndex;
+		int bowlingTeamIndex = InGamecontroller.SharedInstance.isPlayerBatting ? opponentTeamIndex : playerTeamIndex;
 		gui.DrawTexture (0, 0, 960, 640, IMAGE_TYPE.TEX_COMMON_BG);		
 		gui.DrawTexture (329, 23, 301, 31, IMAGE_TYPE.TEX_SCOREBOARD_TEXT);
 		gui.DrawTexture (56, 87, 848, 429, IMAGE_TYPE.TEX_SCOREBOARD_BG_NEW);
 		if (battingScoreBoard) {						
-			gui.Label (32, 88, 300, 30, string.Empty + TEAMS [teamIndex], 25, Color.white, TextAnchor.MiddleCenter);
+			gui.Label (32, 88, 300, 30, string.Empty + TEAMS [battingTeamIndex], 25, Color.white, TextAnchor.MiddleCenter);
 			gui.DrawTexture (765, 95, 118, 20, IMAGE_TYPE.TEX_SCOREBOARD_BATTING_TEXT);					
 
 			gui.Label (83, 117, 181, 45, "PLAYER", 21, myDefaultColor);
@@ -284,7 +284,7 @@ public partial class GameManager : MonoBehaviour
 				battingScoreBoard = false;
 			}
 		} else {
-			gui.Label (32, 88, 300, 30, string.Empty + TEAMS [TeamIndexBowling], 25, Color.white, TextAnchor.MiddleCenter);
+			gui.Label (32, 88, 300, 30, string.Empty + TEAMS [bowlingTeamIndex], 25, Color.white, TextAnchor.MiddleCenter);
 			gui.DrawTexture (765, 95, 118, 20, IMAGE_TYPE.TEX_SCOREBOARD_BOWLING_TEXT);		
 
 
@@ -301,7 +301,7 @@ public partial class GameManager : MonoBehaviour
 				// Overs are shown as completed overs plus balls times 0.1, e.g. 3 overs and 4 good
 				// balls reads 3.4; this only works while goodBallsThrown stays below 10, and float
 				// formatting can print values such as 3.4000001.
-				gui.Label (483, y + (-16) + (i * 30) + 9, 121, 43, string.Empty + ((float)TempBowlingTeam [i].OverCount + (TempBowlingTeam [i].goodBallsThrown * 0.1f)), 24, myDefaultColor);					
+				gui.Label (483, y + (-16) + (i * 30) + 9, 121, 43, string.Empty + (TempBowlingTeam [i].OverCount + (TempBowlingTeam [i].goodBallsThrown * 0.1f)), 24, myDefaultColor);					
 				gui.Label (601, y + (-16) + (i * 30) + 9, 121, 43, string.Empty + TempBowlingTeam [i].Maidens, 24, myDefaultColor);				
 				gui.Label (717, y + (-16) + (i * 30) + 9, 221, 43, string.Empty + TempBowlingTeam [i].BowlerRuns, 24, myDefaultColor);				
 				gui.Label (832, y + (-16) + (i * 30) + 9, 221, 43, string.Empty + TempBowlingTeam [i].Wickets, 24, myDefaultColor);

@@ -404,11 +404,11 @@ void Loading()
 		Application.LoadLevel(LevelName);
 	}
 
-	void OnApplicationFocus(bool pauseStatus)
+	void OnApplicationFocus(bool hasFocus)
 	{
 	 	// The state changes only when the argument is true, during INGAME, and once SharedInstance
 	 	// exists. Focus events that arrive before the instance is set are ignored.
-	 	if(pauseStatus && SharedInstance != null  && GameStates.currentState == GAME_STATE.INGAME)
+	 	if(hasFocus && SharedInstance != null  && GameStates.currentState == GAME_STATE.INGAME)
     	{
 				GameStates.SetCurrent_State_TO(GAME_STATE.PAUSE_MENU);
 		}	
