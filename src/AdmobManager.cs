@@ -32,7 +32,7 @@ public class AdmobManager : MonoBehaviour
 	/// <summary>
 	/// Five slots, one per EventPosition after NONE: OVEREND is slot 0 and PAUSE is slot 4.
 	/// </summary>
-	public static InterstitialAd[] m_threeadsobject;
+	public static InterstitialAd[] m_Interstitials;
 	/* GLOBAL VARIABLES END */
 
 	void Start () {
@@ -45,38 +45,38 @@ public class AdmobManager : MonoBehaviour
 	public static void RequestInterstitial()
 	{
 		// Destroys the old ad in this slot before replacing it, so the native object is released.
-		if (m_threeadsobject[(int)m_CurrentEventPosition - 1] != null) 
+		if (m_Interstitials[(int)m_CurrentEventPosition - 1] != null) 
 		{
-			m_threeadsobject[(int)m_CurrentEventPosition - 1].Destroy ();
+			m_Interstitials[(int)m_CurrentEventPosition - 1].Destroy ();
 		}
 		Debug.Log ("### Request");
 		string adUnitId = GetAdUnitId ();
-		InterstitialAd m_MyInterstial = new InterstitialAd(adUnitId);
+		InterstitialAd interstitial = new InterstitialAd(adUnitId);
 		AdRequest request = new AdRequest.Builder().Build();
 		// Load the interstitial with the request.
-		m_MyInterstial.LoadAd(request);
+		interstitial.LoadAd(request);
 		// Handlers are attached after LoadAd returns, so a load that completes synchronously would
 		// not reach them.
-		m_threeadsobject [(int)m_CurrentEventPosition - 1] = m_MyInterstial;
-		m_threeadsobject [(int)m_CurrentEventPosition - 1].OnAdClosed += Interstitial_OnAdClosed;
-		m_threeadsobject [(int)m_CurrentEventPosition - 1].OnAdFailedToLoad += m_MyInterstial_OnAdFailedToLoad;
-		m_threeadsobject [(int)m_CurrentEventPosition - 1].OnAdLoaded += m_MyInterstial_OnAdLoaded;
+		m_Interstitials [(int)m_CurrentEventPosition - 1] = interstitial;
+		m_Interstitials [(int)m_CurrentEventPosition - 1].OnAdClosed += Interstitial_OnAdClosed;
+		m_Interstitials [(int)m_CurrentEventPosition - 1].OnAdFailedToLoad += Interstitial_OnAdFailedToLoad;
+		m_Interstitials [(int)m_CurrentEventPosition - 1].OnAdLoaded += Interstitial_OnAdLoaded;
 	}
 
 	/// <summary>
 	/// Shows the cached ad if it has loaded; otherwise it requests one, so a not-ready call shows
 	/// nothing and only refills the slot.
 	/// </summary>
-	public static void ShowInterstitialForAds(EventPosition m_pos)
+	public static void ShowInterstitialForAds(EventPosition position)
 	{
-		m_CurrentEventPosition = m_pos;
+		m_CurrentEventPosition = position;
 		Debug.Log ("### ShowInterstitial");
-		if (m_threeadsobject [(int)m_CurrentEventPosition - 1] != null) {
+		if (m_Interstitials [(int)m_CurrentEventPosition - 1] != null) {
 			Debug.Log ("### is not null");
 
-			if (m_threeadsobject [(int)m_CurrentEventPosition - 1].IsLoaded ()) {
+			if (m_Interstitials [(int)m_CurrentEventPosition - 1].IsLoaded ()) {
 				Debug.Log ("### Show called");
-				m_threeadsobject [(int)m_CurrentEventPosition - 1].Show ();
+				m_Interstitials [(int)m_CurrentEventPosition - 1].Show ();
 			} else {
 				RequestInterstitial ();
 			}
@@ -88,9 +88,9 @@ public class AdmobManager : MonoBehaviour
 		}
 	}
 
-	public static void SetCarrierType(CarrierType m_type)
+	public static void SetCarrierType(CarrierType carrier)
 	{
-		m_CurrentCarrier = m_type;
+		m_CurrentCarrier = carrier;
 	}
 
 	public static string GetAdUnitId()
@@ -124,13 +124,13 @@ public class AdmobManager : MonoBehaviour
 	/// </summary>
 	public static void Init(CarrierType carrier)
 	{
-		m_threeadsobject = new InterstitialAd[5];
+		m_Interstitials = new InterstitialAd[5];
 		// The static fields start out null, so every slot starts empty.
-		m_threeadsobject [0] = m_OverEndInterstitial;
-		m_threeadsobject [1] = m_WicketFallInterstial;
-		m_threeadsobject [2] = m_MatchIningEndInterstial;
-		m_threeadsobject [3] = m_HalfCentruyInterstitial;
-		m_threeadsobject[4] = m_PauseMenuInterstitial;
+		m_Interstitials [0] = m_OverEndInterstitial;
+		m_Interstitials [1] = m_WicketFallInterstial;
+		m_Interstitials [2] = m_MatchIningEndInterstial;
+		m_Interstitials [3] = m_HalfCentruyInterstitial;
+		m_Interstitials[4] = m_PauseMenuInterstitial;
 		ImportKeys ();
 		SetCarrierType (carrier);
 		ShowInterstitialForAds (EventPosition.OVEREND);
@@ -140,12 +140,12 @@ public class AdmobManager : MonoBehaviour
 		ShowInterstitialForAds (EventPosition.PAUSE);
 	}
 
-	private static void m_MyInterstial_OnAdLoaded (object sender, System.EventArgs e)
+	private static void Interstitial_OnAdLoaded (object sender, System.EventArgs e)
 	{
 		Debug.Log ("### M_MyInterstial_OnAdLoaded");
 
 	}
-	static void m_MyInterstial_OnAdFailedToLoad (object sender, AdFailedToLoadEventArgs e)
+	static void Interstitial_OnAdFailedToLoad (object sender, AdFailedToLoadEventArgs e)
 	{
 		Debug.Log ("### M_MyInterstial_OnAdFailedToLoad");
 

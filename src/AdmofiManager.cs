@@ -20,9 +20,9 @@ public class AdmofiManager :MonoBehaviour
 		Debug.Log("++++++++++++++++++++++++++OBJ NAME IS "+gameObject.name);
 	}
 
-	public static void ShowInterstitialForAds(EventPosition m_pos)
+	public static void ShowInterstitialForAds(EventPosition position)
 	{
-		m_CurrentEventPosition = m_pos;
+		m_CurrentEventPosition = position;
 		Debug.Log ("### ShowInterstitial");
 		AdmofiAndroid.showInterstitalAd (GetAdUnitId ());
 
@@ -39,9 +39,9 @@ public class AdmofiManager :MonoBehaviour
 		return adUnitId;
 	}
 
-	public static string GetAdUnitId(EventPosition m_Event)
+	public static string GetAdUnitId(EventPosition position)
 	{
-		string adUnitId = m_AdmofiKeys [(int)m_Event - 1,(int)m_CurrentCarrier - 1];
+		string adUnitId = m_AdmofiKeys [(int)position - 1,(int)m_CurrentCarrier - 1];
 		Debug.Log ("###" + adUnitId);
 		return adUnitId;
 	}
@@ -57,9 +57,9 @@ public class AdmofiManager :MonoBehaviour
 		}
 	}
 
-	public static void SetCarrierType(CarrierType m_type)
+	public static void SetCarrierType(CarrierType carrier)
 	{
-		m_CurrentCarrier = m_type;
+		m_CurrentCarrier = carrier;
 	}
 
 	/// <summary>
@@ -76,16 +76,16 @@ public class AdmofiManager :MonoBehaviour
 		new AdmofiAndroid();
 
 		AdmofiAndroid.assignListeners();
-		string AdunitOne = GetAdUnitId (EventPosition.OVEREND);
-		string AdunitTwo = GetAdUnitId (EventPosition.WICKETFALL);
-		string AdUnitThree = GetAdUnitId (EventPosition.MATCH_INING_END);
+		string overEndAdUnit = GetAdUnitId (EventPosition.OVEREND);
+		string wicketFallAdUnit = GetAdUnitId (EventPosition.WICKETFALL);
+		string inningsEndAdUnit = GetAdUnitId (EventPosition.MATCH_INING_END);
 
 		// Sends all three unit ids as one comma-separated string in the order over end, wicket,
 		// innings end.
-		AdmofiAndroid.assignAppIDs (AdunitOne+","+AdunitTwo + "," + AdUnitThree);
-		AdmofiAndroid.requestInterstitalAd (AdunitOne);
-		AdmofiAndroid.requestInterstitalAd (AdunitTwo);
-		AdmofiAndroid.requestInterstitalAd (AdUnitThree);
+		AdmofiAndroid.assignAppIDs (overEndAdUnit+","+wicketFallAdUnit + "," + inningsEndAdUnit);
+		AdmofiAndroid.requestInterstitalAd (overEndAdUnit);
+		AdmofiAndroid.requestInterstitalAd (wicketFallAdUnit);
+		AdmofiAndroid.requestInterstitalAd (inningsEndAdUnit);
 
 	}
 }

@@ -10,7 +10,7 @@ namespace Pokkt
     {
         public IOSPerformer() { }
 
-        #region Pocket Methods
+        #region Pokkt Methods
         public void NotifyNative(string operation, string param)
         {
             throw new InvalidOperationException("Method not implemented!");

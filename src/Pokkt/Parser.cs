@@ -29,9 +29,7 @@ namespace Pokkt
             jObj.AddField("skipTimerMessage", adConfig.SkipTimerMessage);
             jObj.AddField("incentiveMessage", adConfig.IncentiveMessage);
 
-            string resultString = jObj.ToString();
-
-            return resultString;
+            return jObj.ToString();
         }
 
         /// <summary>
@@ -60,23 +58,23 @@ namespace Pokkt
 
                 adConfig = new AdConfig();
                 adConfig.ScreenName = dict["screenName"];
-                bool isRewarded;
+                bool parsedBool;
                 // TryParse yields false or 0 on text it cannot parse, so a bad value becomes false
-                // or 0 instead of an error. isRewarded is reused as scratch space for every
+                // or 0 instead of an error. parsedBool is reused as scratch space for every
                 // boolean field.
-                Boolean.TryParse(dict["isRewarded"], out isRewarded);
-                adConfig.IsRewarded = isRewarded;
-                Boolean.TryParse(dict["backButtonDisabled"], out isRewarded);
-                adConfig.BackButtonDisabled = isRewarded;
+                Boolean.TryParse(dict["isRewarded"], out parsedBool);
+                adConfig.IsRewarded = parsedBool;
+                Boolean.TryParse(dict["backButtonDisabled"], out parsedBool);
+                adConfig.BackButtonDisabled = parsedBool;
                 int defaultSkipTime;
                 Int32.TryParse(dict["defaultSkipTime"], out defaultSkipTime);
                 adConfig.DefaultSkipTime = defaultSkipTime;
-                Boolean.TryParse(dict["shouldAllowSkip"], out isRewarded);
-                adConfig.ShouldAllowSkip = isRewarded;
-                Boolean.TryParse(dict["shouldAllowMute"], out isRewarded);
-                adConfig.ShouldAllowMute = isRewarded;
-                Boolean.TryParse(dict["shouldSkipConfirm"], out isRewarded);
-                adConfig.ShouldConfirmSkip = isRewarded;
+                Boolean.TryParse(dict["shouldAllowSkip"], out parsedBool);
+                adConfig.ShouldAllowSkip = parsedBool;
+                Boolean.TryParse(dict["shouldAllowMute"], out parsedBool);
+                adConfig.ShouldAllowMute = parsedBool;
+                Boolean.TryParse(dict["shouldSkipConfirm"], out parsedBool);
+                adConfig.ShouldConfirmSkip = parsedBool;
                 adConfig.SkipConfirmMessage = dict["skipConfirmMessage"];
                 adConfig.SkipConfirmYesLabel = dict["skipConfirmYesLabel"];
                 adConfig.SkipConfirmNoLabel = dict["skipConfirmNoLabel"];
@@ -103,9 +101,7 @@ namespace Pokkt
             jObj.AddField("purchaseSignature", details.PurchaseSignature);
             jObj.AddField("purchaseStore", details.PurchaseStore);
 
-            string resultString = jObj.ToString();
-
-            return resultString;
+            return jObj.ToString();
         }
 
         /// <summary>
@@ -142,9 +138,7 @@ namespace Pokkt
             jObj.AddField("flurryApplicationKey", config.FlurryApplicationKey);
             jObj.AddField("selectedAnalyticsType", config.SelectedAnalyticsType);
 
-            string resultString = jObj.ToString();
-
-            return resultString;
+            return jObj.ToString();
         }
     }
 }
